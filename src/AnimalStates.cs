@@ -1,0 +1,7 @@
+using UnityEngine;
+
+enum AnimalStates {
+	IDLE = 0,
+	RUNNING = 1,
+	RAN = 2
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Side a panel enters from.
+/// </summary>
+public enum FlyDirection
+{
+    FROM_TOP,
+    FROM_BOTTOM,
+    FROM_LEFT,
+    FROM_RIGHT
+}

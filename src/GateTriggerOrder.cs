@@ -1,0 +1,10 @@
+/// <summary>
+/// Order in which a gate is triggered.
+/// </summary>
+public enum GateTriggerOrder
+{
+    NONE,
+    FIRST,
+    SECOND,
+    THIRD
+}

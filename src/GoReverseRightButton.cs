@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type so InputController can find this button by type.
+/// </summary>
+public class GoReverseRightButton : GoLeftOrRightButton
+{
+
+}

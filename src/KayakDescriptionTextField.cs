@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Receives the selected kayak's description.
+/// </summary>
+public class KayakDescriptionTextField : MonoBehaviour
+{
+
+    public void setText(string message)
+    {
+        Text kd = GetComponent<Text>();
+        kd.text = message;
+    }
+}

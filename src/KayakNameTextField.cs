@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class KayakNameTextField : MonoBehaviour
+{
+
+    /// <summary>
+    /// Receives the selected kayak's friendly name.
+    /// </summary>
+    public void setText(string message)
+    {
+        Text kd = GetComponent<Text>();
+        kd.text = message;
+    }
+}

@@ -1,0 +1,8 @@
+public enum MainMenuValue {
+    TUTORIAL,
+    PADDLE,
+    TRAIN,
+    SETTINGS,
+    CREDITS,
+    MULTIPLAYER
+}

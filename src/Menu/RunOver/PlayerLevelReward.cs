@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Menu.RunOver {
+	public class PlayerLevelReward : MonoBehaviour {
+		
+		void Start() {
+		}
+	}
+}

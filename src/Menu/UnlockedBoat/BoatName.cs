@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Menu.UnlockedBoat {
+	public class BoatName : MonoTextUi {
+		void Start() {
+			// Shows the display name of the boat unlocked in this run.
+			string name = Kayak.getKayak(UnlockedBoatManager.kayakUnlocked).FriendlyName;
+			value=name;
+		}
+	}
+}

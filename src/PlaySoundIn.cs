@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Plays this object's AudioSource once, after a delay set in the inspector.
+/// </summary>
+public class PlaySoundIn : MonoBehaviour {
+
+	public float playAfterWait = .5f;
+
+    void Start()
+    {
+
+        StartCoroutine(playInCoroutine(playAfterWait));
+    }
+
+    IEnumerator playInCoroutine(float f)
+    {
+        // Requires an AudioSource on the same object when the wait ends.
+        yield return new WaitForSeconds(f);
+        GetComponent<AudioSource>().Play();
+    }
+
+
+}

@@ -1,0 +1,7 @@
+public enum PlayerStatsAttributes {
+    TURNING_ABILITY,
+    STABILITY,
+    STRENGTH,
+    ROLLING_ABILITY,
+    FITNESS
+};

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+enum RiverBouldersEnum
+{
+	NONE,
+	FEW,
+	LOTS,
+	LEFT,
+	RIGHT,
+}

@@ -1,0 +1,6 @@
+public enum RiverDirection
+{
+    STRAIGHT,
+    LEFT,
+    RIGHT
+};

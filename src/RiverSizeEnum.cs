@@ -1,0 +1,9 @@
+using UnityEngine;
+
+enum RiverSizeEnum
+{
+	SMALL,
+	NORMAL,
+	LARGE,
+	MASSIVE,
+}

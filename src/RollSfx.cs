@@ -1,0 +1,75 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Plays one randomly chosen roll sound and then destroys its own GameObject.
+/// </summary>
+public class RollSfx : MonoBehaviour
+{
+
+    private AudioSource radio;
+    List<AudioClip> tracks;
+
+    void Start()
+    {
+        // With sound effects switched off, the component removes itself before any AudioSource is
+        // added.
+        if (!Constants.Sfx)
+        {
+            DestroyImmediate(this);
+            return;
+        }
+
+        // Backs out when more than one Jukebox exists in the scene.
+        if ( FindObjectsOfType<Jukebox>().Length > 1 )
+        {
+            DestroyImmediate(this);
+            return;
+        }
+
+        radio = gameObject.AddComponent<AudioSource>().GetComponent<AudioSource>();
+		radio.volume = 0.7f;
+        tracks = new List<AudioClip>();
+        tracks.Add((AudioClip)Resources.Load("sounds/WaterSounds/roll01-short"));
+        tracks.Add((AudioClip)Resources.Load("sounds/WaterSounds/roll02-longer"));
+        StartCoroutine("playMusicCoroutine");
+    }
+
+    IEnumerator playMusicCoroutine()
+    {
+        // Random.Range with int bounds excludes the upper bound, so the index is always 0 or 1
+        // here.
+        int i = Random.Range(0, tracks.Count);
+        int track = i % tracks.Count;
+        radio.clip = tracks[track];
+        radio.priority = 220;
+        radio.Play();
+        float elapsed = 0.0f;
+        RunManager runManager = RunManager.getInstance();
+        // Runs until the clip length has passed, measured in unscaled seconds.
+        while (elapsed <= tracks[track].length)
+        {
+            yield return true;
+            if (runManager.RunComplete)
+            {
+                radio.volume -= Time.deltaTime * 0;
+            }
+            // Dividing by timeScale turns scaled frame time back into real time, so slow motion
+            // does not stretch the wait; a timeScale of zero would make this infinite.
+            elapsed += Time.deltaTime / Time.timeScale;
+        }
+        Destroy(gameObject);
+    }
+
+    /// <summary>
+    /// Creates a fresh, bare GameObject for each sound, which the coroutine destroys when the clip
+    /// ends.
+    /// </summary>
+    public static GameObject createSound()
+    {
+        GameObject go = new GameObject();
+        go.AddComponent<RollSfx>();
+        return go;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RunOverNextLevelButton : MonoBehaviour {
+	void Start() {
+		RunOverMenu rm = GetComponentInParent<RunOverMenu>();
+	}
+}

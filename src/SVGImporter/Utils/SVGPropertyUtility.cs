@@ -1,0 +1,41 @@
+using UnityEngine;
+using System;
+
+namespace SVGImporter.Utils
+{
+	public static class SVGPropertyUtility 
+	{
+		/// <summary>
+		/// Returns true only when some channel differs exactly and the value was replaced.
+		/// </summary>
+		public static bool SetColor(ref Color currentValue, Color newValue)
+		{                               	
+			if (currentValue.r == (double) newValue.r && currentValue.g == (double) newValue.g && (currentValue.b == (double) newValue.b && currentValue.a == (double) newValue.a))
+				return false;
+			
+			currentValue = newValue;
+			return true;			
+		}
+		
+		public static bool SetStruct<T>(ref T currentValue, T newValue) where T : struct
+		{
+			if (currentValue.Equals(newValue))
+				return false;
+			
+			currentValue = newValue;
+			return true;
+		}
+		
+		/// <summary>
+		/// Two nulls count as unchanged; null to value and value to null both count as a change.
+		/// </summary>
+		public static bool SetClass<T>(ref T currentValue, T newValue) where T : class
+		{
+			if ((currentValue == null && (object) newValue == null) || currentValue != null && currentValue.Equals(newValue))
+				return false;
+			
+			currentValue = newValue;
+			return true;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// NONE is the lowest rating.
+/// </summary>
+public enum ScoreRating
+{
+    GOLD,
+    SILVER,
+    BRONZE,
+    NONE
+}

@@ -1,0 +1,6 @@
+public enum Screens {
+    CREDITS,
+    HOME,
+    LEVELSELECT,
+    EXIT
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members and so no behaviour.
+/// </summary>
+public class SelectChallengeManager : MonoBehaviour 
+{
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StatUiInfo_Strength : StatUiInfo_Generic
+{
+    // Use this for initialization
+    void Start()
+    {
+        // Set once at Start; later stat changes aren't shown.
+        this.setText("Strength: " + PlayerStats.getInstance().Strength);
+    }
+
+}

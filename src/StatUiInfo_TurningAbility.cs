@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StatUiInfo_TurningAbility : StatUiInfo_Generic
+{
+    // Use this for initialization
+    void Start()
+    {
+        // Set once at Start; later stat changes aren't shown.
+        this.setText("Turning ability: " + PlayerStats.getInstance().TurningAbility);
+    }
+}

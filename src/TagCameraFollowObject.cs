@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component with no behaviour, found by its type.
+/// </summary>
+public class TagCameraFollowObject : MonoBehaviour {
+}

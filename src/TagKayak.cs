@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component used to find the kayak.
+/// </summary>
+public class TagKayak : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component for the level select canvas.
+/// </summary>
+public class TagLevelSelectCanvas : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component for the meter panel.
+/// </summary>
+public class TagMeterPanel : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker for a river block connector center.
+/// </summary>
+public class TagRiverBlockConnectorCenter : MonoBehaviour {
+
+}

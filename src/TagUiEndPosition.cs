@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker for a UI end position.
+/// </summary>
+public class TagUiEndPosition : MonoBehaviour {
+
+}

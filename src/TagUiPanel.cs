@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component for UI panels.
+/// </summary>
+public class TagUiPanel : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker for the main menu settings select panel.
+/// </summary>
+public class TagUiPanelMainMenuSettingsSelect : MonoBehaviour {
+}

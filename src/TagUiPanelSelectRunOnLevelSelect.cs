@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker for the level select run panel.
+/// </summary>
+public class TagUiPanelSelectRunOnLevelSelect : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker for the under water view.
+/// </summary>
+public class TagUnderWaterView : MonoBehaviour {
+}

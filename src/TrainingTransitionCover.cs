@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class TrainingTransitionCover : MonoBehaviour {
+
+	public static void instantiate()
+	{
+		// Loads the cover overlay prefab; it removes itself after 2 seconds.
+		GameObject newball = (GameObject) Instantiate (Resources.Load ("Prefabs/Training/TransitionCoverCanvas"));
+	}
+
+    void Start()
+    {
+        gameObject.AddComponent<Suicide>().seconds = 2;
+    }
+}

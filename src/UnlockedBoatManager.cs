@@ -1,0 +1,4 @@
+public class UnlockedBoatManager
+{
+    public static KayakType kayakUnlocked = KayakType.DissStick_SuperBad;
+}

@@ -1,0 +1,5 @@
+public enum WaterDownstreamFlowStatus
+{
+    FLOWING,
+    NOT_FLOWING
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace credits.ui
+{
+		public class PlayGradeSixButton : MonoBehaviour 
+		{
+
+				public void clicked() 
+				{
+						LevelLauncher.launchG6A1();
+				}
+		}
+}
