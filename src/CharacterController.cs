@@ -160,6 +160,10 @@ public class CharacterController : MonoBehaviour
         if (!canControl())
             return;
 
+        // The run clock starts with the first stroke, and the ghost sets off with it.
+        if (!Timer.HasRunStarted)
+            Timer.notifyRunStarted();
+
         switch (direction)
         {
             case Direction.UP:

@@ -18,6 +18,13 @@ public class FeatureProbabilityDensity
 				this.density = density;
 		}
 
+		/// <summary>
+		/// An entry without a density spawns one of its feature.
+		/// </summary>
+		public FeatureProbabilityDensity(Feature feature, float probability) : this(feature, probability, 1)
+		{
+		}
+
 		public Feature feature { get; private set; }
 
 		public float probability { get; private set; }

@@ -303,12 +303,12 @@ public class LevelMap {
 
     public bool LevelPlayable
     {
-        // Defaults to locked; reading a missing key stores 0.
+        // Defaults to locked but for the first run of grade ONE; reading a missing key stores it.
         get
         {
             if (!PlayerPrefs.HasKey(LevelPlayableSaveKey))
             {
-                PlayerPrefs.SetInt(LevelPlayableSaveKey, 0);
+                PlayerPrefs.SetInt(LevelPlayableSaveKey, Grade == Grade.ONE && AccessId == 1 ? 1 : 0);
             }
 
             return (PlayerPrefs.GetInt(LevelPlayableSaveKey) == 1);

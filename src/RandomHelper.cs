@@ -30,7 +30,7 @@ public class RandomHelper {
 
         if (!useSeed)
         {
-            return RandomHelper.shallIDoSomething(p);
+            return RandomHelper.shallIDoSomethingNow(p);
         }
 
         return RandomHelper.shallIDoSomethingSeeded(p);
@@ -56,17 +56,25 @@ public class RandomHelper {
 
 		UnityEngine.Random.seed = seed;
 
-		return shallIDoSomething(p);
+		return shallIDoSomethingNow(p);
 	}
 
 	private static bool shallIDoSomethingUnSeeded(float p)
 	{
 		int seed = Mathf.CeilToInt(Time.time * 100);
 		UnityEngine.Random.seed = seed;
-		return shallIDoSomething(p);
+		return shallIDoSomethingNow(p);
 	}
 
-	private static bool shallIDoSomething(float p)
+	/// <summary>
+	/// Draws from the level's seed, so a level's river comes out the same on every run.
+	/// </summary>
+	public static bool shallIDoSomething(float p)
+	{
+		return shallIDoSomething(p, true);
+	}
+
+	private static bool shallIDoSomethingNow(float p)
 	{
 		float rnd = UnityEngine.Random.Range(0f, 1f);
 

@@ -22,7 +22,7 @@ public class RunOverMenu : MonoBehaviour {
 	
 	public void clickRunAgain() {
 		// Free runs are reset before relaunch; the world-record flag is always cleared.
-		if (Level.getInstance().RunMode == RunMode.FREE) {
+		if (Level.getInstance().RunMode == RunMode.FREE_MODE) {
 			Level.getInstance().resetForFreeRunMode();
 		}
 		Level.WorldRecordAchieved=false;

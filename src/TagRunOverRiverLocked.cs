@@ -5,7 +5,7 @@ public class TagRunOverRiverLocked : MonoBehaviour {
 	void Start() {
 		// Free runs remove the lock's parent as well; otherwise the lock icon shows only when the
 		// next level is locked.
-		if (Level.getInstance().RunMode == RunMode.FREE) {
+		if (Level.getInstance().RunMode == RunMode.FREE_MODE) {
 			Destroy(gameObject.transform.parent.gameObject);
 			return;
 		}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Events;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: starts from a clean engine state (no objects, no saves, the game's static
+/// state as at start-up) and plays the engine's part with frames and scene loads.
+/// </summary>
+public abstract class EngineTest : IDisposable
+{
+    private readonly List<UnityAction<Scene, LoadSceneMode>> handlers = new List<UnityAction<Scene, LoadSceneMode>>();
+
+    protected EngineTest()
+    {
+        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+            if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1f;
+        Input.heldKeys = new KeyCode[0];
+        Input.heldMouseButtons = 0;
+        Input.touches = new Touch[0];
+        ResetStatics();
+        Frames(1);
+    }
+
+    public void Dispose()
+    {
+        foreach (var handler in handlers) SceneManager.sceneLoaded -= handler;
+    }
+
+    /// <summary>
+    /// The game's static fields as they stand at start-up, put back before every test.
+    /// </summary>
+    private static readonly List<(FieldInfo field, object value)> startUpStatics = new List<(FieldInfo, object)>();
+
+    static EngineTest()
+    {
+        foreach (Type type in typeof(Level).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters) continue;
+            RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!field.IsLiteral && !field.IsInitOnly) startUpStatics.Add((field, field.GetValue(null)));
+        }
+    }
+
+    private static void ResetStatics()
+    {
+        foreach (var (field, value) in startUpStatics) field.SetValue(null, value);
+    }
+
+    protected static void Frames(int count, float seconds = 0.02f)
+    {
+        for (int i = 0; i < count; i++) Engine.RunFrame(seconds);
+    }
+
+    /// <summary>
+    /// Plays for the given game seconds in frames of 0.02 s of real time.
+    /// </summary>
+    protected static void Play(float seconds)
+    {
+        Frames(Mathf.CeilToInt(seconds / 0.02f));
+    }
+
+    /// <summary>
+    /// Creates what the scene of that name holds when the game loads it.
+    /// </summary>
+    protected void OnScene(string sceneName, Action create)
+    {
+        UnityAction<Scene, LoadSceneMode> handler = (scene, mode) => { if (scene.name == sceneName) create(); };
+        handlers.Add(handler);
+        SceneManager.sceneLoaded += handler;
+    }
+
+    protected static T Make<T>(string name = null) where T : Component
+    {
+        return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+    }
+
+    protected static T Add<T>(Component on) where T : Component
+    {
+        return on.gameObject.AddComponent<T>();
+    }
+}
