@@ -46,7 +46,6 @@ namespace UnityEngine
             foreach (Coroutine c in World.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true;
         }
 
-        public void StopAllCoroutines() { World.StopCoroutines(this); }
 
     }
 

@@ -41,8 +41,6 @@ namespace UnityEngine
             if (was != activeInHierarchy) World.PropagateActive(this, value);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         private Component AddComponent(Type type)
@@ -119,7 +117,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) { return Live().FirstOrDefault(g => g.name == name); }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
 

@@ -12,9 +12,8 @@ namespace UnityEngine
         public float angularVelocity { get; set; }
 
         // Forces add up until the next fixed step.
-        public void AddForce(Vector2 force) { this.force += force; }
 
-        public void AddRelativeForce(Vector2 relativeForce) { AddForce(transform.rotation * (Vector3)relativeForce); }
+        public void AddRelativeForce(Vector2 relativeForce) { force += (Vector2)(transform.rotation * (Vector3)relativeForce); }
 
         public void AddTorque(float torque) { this.torque += torque; }
 

@@ -13,15 +13,13 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        internal static float fixedDeltaTime { get; private set; }
         public static float timeSinceLevelLoad { get; private set; }
         public static float timeScale { get; set; } = 1f;
         internal static float unscaledTime { get; private set; }
 
         internal static void Advance(float unscaled)
         {
-            unscaledDeltaTime = unscaled;
             unscaledTime += unscaled;
             deltaTime = unscaled * timeScale;
             fixedDeltaTime = deltaTime;
@@ -36,7 +34,7 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.Out.WriteLine(message); }
         public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
-        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        internal static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
     }
 
     public class AsyncOperation : YieldInstruction { }
@@ -128,7 +126,6 @@ namespace UnityEngine
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Resources
