@@ -21,7 +21,7 @@ public abstract class EngineTest : IDisposable
     protected EngineTest()
     {
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-            if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+            if (go != null && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
         Input.heldKeys = new KeyCode[0];
