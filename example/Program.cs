@@ -42,6 +42,7 @@ public static class Program
         Frames(0.1f);   // ConfirmShortRun loads; its ImmediatelyLoadRiverRunFunction starts River01
         Frames(0.1f);
 
+        // The stand-in has no physics engine, so no water drag: the speed grows while the buttons are held.
         Console.WriteLine("hold both forward paddle buttons");
         Object.FindObjectOfType<GoLeftButton>().mouseDown();
         Object.FindObjectOfType<GoRightButton>().mouseDown();
