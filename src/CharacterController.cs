@@ -108,7 +108,7 @@ public class CharacterController : MonoBehaviour
         if (getSpeed() > speedThreshholdForRolling)
             return;
 
-        if (RandomHelper.shallIDoSomething(player.ProbabilityOfRolling))
+        if (RandomHelper.shallIDoSomething(player.ProbabilityOfRolling, false))
             barrelRoll();
     }
 

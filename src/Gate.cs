@@ -34,7 +34,7 @@ public class Gate : MonoBehaviour
 				else
 				{
 					//they did not pass the gate properly. Restart.
-					latestGateTriggered = GateTriggerOrder.NONE;
+					gatePassed = GateTriggerOrder.NONE;
 				}
 		}
 

@@ -95,9 +95,10 @@ public class Stats : MonoBehaviour
         return FindObjectOfType<Stats>();
     }
 
-    void Start()
+    void Awake()
     {
-        // Must run before increment is called, or bonusManager is still null and the call throws.
+        // Runs as the object is made, so a Stats created on first use (in the frame of a hit) can
+        // count at once.
         bonusManager = FindObjectOfType<BonusManager>();
     }
 

@@ -58,13 +58,13 @@ public class Timer : MonoBehaviour
     }
 
     /// <summary>
-    /// Over 60 seconds it shows mm:ss.cc, for example 75.5 becomes "01:15.50"; otherwise ss.cc, for
+    /// From 60 s on it shows mm:ss.cc, for example 75.5 becomes "01:15.50"; otherwise ss.cc, for
     /// example 9.07 becomes "09.07".
     /// </summary>
     public static string formatString(float time)
     {
         string str = string.Empty;
-        if (time > 60)
+        if (time >= 60)
         {
             str = string.Format("{0:00}:{1:00}.{2:00}", (int)(time / 60), (int)(time % 60), (int)(((int)(time * 100)) % 100));
         }
