@@ -55,15 +55,18 @@ public class RunManager : MonoBehaviour {
 			}
 		}
 
+		GradeHighScore.getInstance().notifyOfScore(level.grade, finalScore);
+
+		// A swim's negative score takes nothing off the lifetime points.
+		Stats stats = Stats.getInstance();
+		stats.AllTimePoints += Mathf.Max(0, finalScore);
+		stats.AllTimeRunning += runTime;
+		stats.allTimeRunsComplete.Value += 1;
+
+		// Rewards show notifications, so they come after the records.
 		ChallengeManager challengeManager = ChallengeManager.getInstance();
 		challengeManager.notifyRunComplete();
 		challengeManager.issueRunRewards();
-		GradeHighScore.getInstance().notifyOfScore(level.grade, finalScore);
-
-		Stats stats = Stats.getInstance();
-		stats.AllTimePoints += finalScore;
-		stats.AllTimeRunning += runTime;
-		stats.allTimeRunsComplete.Value += 1;
 
 		RunOverAnalytics.post(level.grade.ToString(), level.access, runTime, finalScore, scoreRating.ToString(), PlayerLevel.PlayerOnLevel, Kayak.KayakInUse.FriendlyName);
 		RunOverMenu.instantiate();

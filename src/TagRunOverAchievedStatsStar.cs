@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class TagRunOverAchievedStatsStar : MonoBehaviour {
 	/// <summary>
-	/// Star index, starting at 1; bronze keeps stars above 1, silver stars above 2, any other
-	/// rating keeps all.
+	/// Star index, starting at 1; bronze keeps star 1, silver stars 1 and 2, gold all three.
 	/// </summary>
 	public int number=0;
 	
@@ -14,12 +13,12 @@ public class TagRunOverAchievedStatsStar : MonoBehaviour {
 			return;
 		}
 		
-		if (rating == ScoreRating.BRONZE && number <=1) {
+		if (rating == ScoreRating.BRONZE && number > 1) {
 			Destroy(gameObject);
 			return;
 		}
 		
-		if (rating == ScoreRating.SILVER && number <=2) {
+		if (rating == ScoreRating.SILVER && number > 2) {
 			Destroy(gameObject);
 			return;
 		}
