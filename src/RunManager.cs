@@ -39,11 +39,13 @@ public class RunManager : MonoBehaviour {
 		int finalScore = score.score;
 		float runTime = Timer.RunDuration;
 
+		// A free run is on no map: the map last chosen keeps no medal, score or time from it.
+		bool onMap = level.RunMode != RunMode.FREE_MODE;
 		// A kayak is won when this run completes the golds of the grade it unlocks on.
 		bool allGoldBefore = LevelMaps.isAllStarsAchievedOnGrade(level.grade);
-		scoreRating = level.getScoreRating(finalScore);
-		level.setScoreRating(scoreRating, finalScore);
-		if(!Constants.isPlayerSwimming) level.setTimeRecordRating(runTime);
+		if(onMap) scoreRating = level.getScoreRating(finalScore);
+		if(onMap) level.setScoreRating(scoreRating, finalScore);
+		if(onMap && !Constants.isPlayerSwimming) level.setTimeRecordRating(runTime);
 		if(scoreRating != ScoreRating.NONE) LevelLauncher.unlockNextLevel();
 		Constants.boatUnlockedInRun = false;
 		if(!allGoldBefore && LevelMaps.isAllStarsAchievedOnGrade(level.grade)){

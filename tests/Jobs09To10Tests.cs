@@ -10,10 +10,7 @@ using Xunit;
 /// </summary>
 public abstract class RunTest : EngineTest, IDisposable
 {
-    /// <summary>
-    /// Leaves no hierarchy behind: EngineTest's clean-up reads the parent of every object found,
-    /// children already destroyed with their root included.
-    /// </summary>
+    // Leaves no hierarchy: EngineTest's clean-up would read destroyed children.
     public new void Dispose()
     {
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
@@ -109,7 +106,7 @@ public class RunEndTests : RunTest
         Assert.Equal(1, stats.allTimeRunsComplete.Value);
         Assert.Contains("Analytics.CustomEvent RunOver {Grade=ONE, Access=2", log);
         Assert.Contains("BestMedal=GOLD, isSwim=False", log);
-        Assert.Contains("ArgumentException", log); // the RunOverMenu prefab asked for
+        Assert.Contains("at RunOverMenu.instantiate()", log); // the menu prefab asked for
         Assert.Equal(0.3f, Time.timeScale);
 
         // The line crossed again counts nothing twice. Run Again: a new River01 starts afresh.
@@ -154,18 +151,22 @@ public class RunEndTests : RunTest
     }
 
     [Fact]
-    public void LastGoldOfAGradeUnlocksItsBoatOnce()
+    public void FreeRunKeepsNothingOnTheMapLastChosen()
     {
-        for (int access = 1; access <= 9; access++)
-            if (access != 5) LevelMaps.l1.getLevelMapFor(access).BestScoreRating = ScoreRating.GOLD;
-        OnMap(Grade.ONE, 5);
-        Run(10f, 5, 2);
-        Assert.True(Constants.boatUnlockedInRun);
-        Assert.Equal(KayakType.One_Waka, UnlockedBoatManager.kayakUnlocked);
-
-        OnMap(Grade.ONE, 5);
-        Run(10f, 5, 2);
-        Assert.False(Constants.boatUnlockedInRun);
+        OnMap(Grade.ONE, 2);
+        Level.getInstance().resetForFreeRunMode();
+        LevelLauncher.launchGame();
+        Frames(1);
+        CharacterController cc = River();
+        Frames(1);
+        Stats.getInstance().increment(Feature.DOWN_GATE, 1);
+        Stats.getInstance().notifyValueOfFeature(Feature.DOWN_GATE, 12000);
+        cc.swim();
+        Play(5.1f);
+        Assert.Equal(12000 - 9999, Score.getInstance().score); // above gold on that map
+        Assert.Equal(ScoreRating.NONE, RunManager.getInstance().getScoreRating());
+        Assert.Equal((ScoreRating.NONE, 0), (LevelLauncher.levelMap.BestScoreRating, LevelLauncher.levelMap.BestScore));
+        Assert.Equal(2001, GradeHighScore.getInstance().getHighScore(Grade.ONE));
     }
 }
 
@@ -295,9 +296,12 @@ public class RunOverScreenTests : RunTest
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<BoatUnlocked>());
         Assert.Null(UnityEngine.Object.FindObjectOfType<NextLevel>());
         Assert.Null(UnityEngine.Object.FindObjectOfType<RunAgain>());
+        Assert.Equal(KayakType.One_Waka, UnlockedBoatManager.kayakUnlocked);
         menu.clickGotoUnlockedBoatPage();
         Frames(1);
         Assert.Equal("UnlockedBoat", Application.loadedLevelName);
+        Run(10f, 5, 2); // won once only
+        Assert.False(Constants.boatUnlockedInRun);
 
         // Access 9 of grade FIVE passed, with every other run of the grade: credits replace Next.
         for (int access = 1; access <= 8; access++) LevelMaps.l5.getLevelMapFor(access).BestScoreRating = ScoreRating.BRONZE;
