@@ -39,11 +39,13 @@ public class RunManager : MonoBehaviour {
 		int finalScore = score.score;
 		float runTime = Timer.RunDuration;
 
+		// A free run is on no map: the map last chosen keeps no medal, score or time from it.
+		bool onMap = level.RunMode != RunMode.FREE_MODE;
 		// A kayak is won when this run completes the golds of the grade it unlocks on.
 		bool allGoldBefore = LevelMaps.isAllStarsAchievedOnGrade(level.grade);
-		scoreRating = level.getScoreRating(finalScore);
-		level.setScoreRating(scoreRating, finalScore);
-		if(!Constants.isPlayerSwimming) level.setTimeRecordRating(runTime);
+		if(onMap) scoreRating = level.getScoreRating(finalScore);
+		if(onMap) level.setScoreRating(scoreRating, finalScore);
+		if(onMap && !Constants.isPlayerSwimming) level.setTimeRecordRating(runTime);
 		if(scoreRating != ScoreRating.NONE) LevelLauncher.unlockNextLevel();
 		Constants.boatUnlockedInRun = false;
 		if(!allGoldBefore && LevelMaps.isAllStarsAchievedOnGrade(level.grade)){
@@ -55,15 +57,18 @@ public class RunManager : MonoBehaviour {
 			}
 		}
 
+		GradeHighScore.getInstance().notifyOfScore(level.grade, finalScore);
+
+		// A swim's negative score takes nothing off the lifetime points.
+		Stats stats = Stats.getInstance();
+		stats.AllTimePoints += Mathf.Max(0, finalScore);
+		stats.AllTimeRunning += runTime;
+		stats.allTimeRunsComplete.Value += 1;
+
+		// Rewards show notifications, so they come after the records.
 		ChallengeManager challengeManager = ChallengeManager.getInstance();
 		challengeManager.notifyRunComplete();
 		challengeManager.issueRunRewards();
-		GradeHighScore.getInstance().notifyOfScore(level.grade, finalScore);
-
-		Stats stats = Stats.getInstance();
-		stats.AllTimePoints += finalScore;
-		stats.AllTimeRunning += runTime;
-		stats.allTimeRunsComplete.Value += 1;
 
 		RunOverAnalytics.post(level.grade.ToString(), level.access, runTime, finalScore, scoreRating.ToString(), PlayerLevel.PlayerOnLevel, Kayak.KayakInUse.FriendlyName);
 		RunOverMenu.instantiate();
