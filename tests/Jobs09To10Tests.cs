@@ -22,8 +22,8 @@ public abstract class RunTest : EngineTest, IDisposable
     {
         CharacterController cc = Kayaker();
         Make<Score>();
-        Make<Stats>();
         Make<BonusManager>();
+        Make<Stats>();
         Add<Timer>(Make<Text>("Timer"));
         Make<EndLevelCollider>();
         Make<TagInGameUiOverlay>();
