@@ -37,7 +37,9 @@ public static class Constants
         {
             if (!PlayerPrefs.HasKey("music"))
             {
-                Music = true;
+                // Written without the setter: the Jukebox reading this in its Start would be told
+                // to play a second time.
+                PlayerPrefs.SetInt("music", BoolIntConverter.boolToInt(true));
             }
 
             return BoolIntConverter.intToBool(PlayerPrefs.GetInt("music"));

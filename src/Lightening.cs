@@ -10,6 +10,7 @@ public class Lightening : MonoBehaviour
     private void Start() 
     {
         fx = WorldVisualEffectsManager.getInstance();
+        updateBackgroundColour(Camera.main.backgroundColor);
         // Loops forever for the object's life, flashing once every interval seconds.
         StartCoroutine(lighteningCoroutine());
 	}
@@ -59,8 +60,7 @@ public class Lightening : MonoBehaviour
 
     public void updateBackgroundColour(Color newColour)
     {
-        // Without a call to this, flashes fade back to the default Color, which is transparent
-        // black.
+        // Start takes the camera's colour; flashes fade back to the colour given here.
         originalColor = newColour;
     }
 }
