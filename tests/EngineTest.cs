@@ -14,36 +14,26 @@ using Xunit;
 /// Base of every test: starts from a clean engine state (no objects, no saves, the game's static
 /// state as at start-up) and plays the engine's part with frames and scene loads.
 /// </summary>
-public abstract class EngineTest : IDisposable
+public abstract class EngineTest
 {
-    private readonly List<UnityAction<Scene, LoadSceneMode>> handlers = new List<UnityAction<Scene, LoadSceneMode>>();
-
     protected EngineTest()
     {
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
             if (go != null && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
         PlayerPrefs.DeleteAll();
-        Time.timeScale = 1f;
-        Input.heldKeys = new KeyCode[0];
-        Input.heldMouseButtons = 0;
-        Input.touches = new Touch[0];
         ResetStatics();
         Frames(1);
     }
 
-    public void Dispose()
-    {
-        foreach (var handler in handlers) SceneManager.sceneLoaded -= handler;
-    }
-
     /// <summary>
-    /// The game's static fields as they stand at start-up, put back before every test.
+    /// The static fields of the game and the engine as they stand at start-up (time, input, scene,
+    /// the game's singletons and flags), put back before every test.
     /// </summary>
     private static readonly List<(FieldInfo field, object value)> startUpStatics = new List<(FieldInfo, object)>();
 
     static EngineTest()
     {
-        foreach (Type type in typeof(Level).Assembly.GetTypes())
+        foreach (Type type in typeof(Level).Assembly.GetTypes().Concat(typeof(Engine).Assembly.GetTypes()))
         {
             if (type.ContainsGenericParameters) continue;
             RuntimeHelpers.RunClassConstructor(type.TypeHandle);
@@ -76,7 +66,6 @@ public abstract class EngineTest : IDisposable
     protected void OnScene(string sceneName, Action create)
     {
         UnityAction<Scene, LoadSceneMode> handler = (scene, mode) => { if (scene.name == sceneName) create(); };
-        handlers.Add(handler);
         SceneManager.sceneLoaded += handler;
     }
 

@@ -14,19 +14,8 @@ using Xunit;
 /// Jobs 4 to 8, all in the River01 scene: the river of a run, paddling, capsize / roll up / swim,
 /// scoring during a run, the run clock and the ghost.
 /// </summary>
-public class Jobs04To08Tests : EngineTest, IDisposable
+public class Jobs04To08Tests : EngineTest
 {
-    /// <summary>
-    /// Leaves no object behind: EngineTest's clean-up reads the transform of a child already
-    /// destroyed with its parent when the child comes later in the list.
-    /// </summary>
-    public new void Dispose()
-    {
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-            if (go != null && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-        base.Dispose();
-    }
-
     // ---- the River01 scene: only the components the scripts look up ----
 
     private static void River01()

@@ -8,16 +8,8 @@ using Xunit;
 /// <summary>
 /// A run on River01 as its scene holds it, played to its end.
 /// </summary>
-public abstract class RunTest : EngineTest, IDisposable
+public abstract class RunTest : EngineTest
 {
-    // Leaves no hierarchy: EngineTest's clean-up would read destroyed children.
-    public new void Dispose()
-    {
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-            if (go != null && go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-        base.Dispose();
-    }
-
     protected static CharacterController River()
     {
         CharacterController cc = Kayaker();

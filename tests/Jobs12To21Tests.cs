@@ -11,17 +11,8 @@ using Object = UnityEngine.Object;
 /// Jobs 12 to 15 and 19 to 21: kayaks, player stats, settings, sound, in-game messages, world
 /// effects and maintenance.
 /// </summary>
-public class Jobs12To21Tests : EngineTest, IDisposable
+public class Jobs12To21Tests : EngineTest
 {
-    // Leaves no hierarchy behind: EngineTest's clean-up reads the transform of a child that went
-    // with its root.
-    void IDisposable.Dispose()
-    {
-        foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
-            if (go && go.transform.parent == null) Object.DestroyImmediate(go);
-        Dispose();
-    }
-
     /// <summary>
     /// What the engine prints (Debug.Log, and the exceptions it catches in scripts) while act runs.
     /// </summary>
