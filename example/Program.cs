@@ -105,8 +105,8 @@ public static class Program
                 score.AddComponent<Score>();
                 score.AddComponent<Text>();
                 score.AddComponent<ScoreDisplay>();
-                New("Stats").AddComponent<Stats>();
                 New("BonusManager").AddComponent<BonusManager>();
+                New("Stats").AddComponent<Stats>();
                 break;
         }
     }
