@@ -43,9 +43,11 @@ public class RunManager : MonoBehaviour {
 		bool onMap = level.RunMode != RunMode.FREE_MODE;
 		// A kayak is won when this run completes the golds of the grade it unlocks on.
 		bool allGoldBefore = LevelMaps.isAllStarsAchievedOnGrade(level.grade);
-		if(onMap) scoreRating = level.getScoreRating(finalScore);
-		if(onMap) level.setScoreRating(scoreRating, finalScore);
-		if(onMap && !Constants.isPlayerSwimming) level.setTimeRecordRating(runTime);
+		if(onMap){
+			scoreRating = level.getScoreRating(finalScore);
+			level.setScoreRating(scoreRating, finalScore);
+			if(!Constants.isPlayerSwimming) level.setTimeRecordRating(runTime);
+		}
 		if(scoreRating != ScoreRating.NONE) LevelLauncher.unlockNextLevel();
 		Constants.boatUnlockedInRun = false;
 		if(!allGoldBefore && LevelMaps.isAllStarsAchievedOnGrade(level.grade)){
