@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -67,6 +68,27 @@ public abstract class EngineTest
     {
         UnityAction<Scene, LoadSceneMode> handler = (scene, mode) => { if (scene.name == sceneName) create(); };
         SceneManager.sceneLoaded += handler;
+    }
+
+    /// <summary>
+    /// What the engine prints (its log and the exceptions it catches in scripts) while act runs.
+    /// </summary>
+    protected static string Printed(Action act) { return Capture(act, true); }
+
+    /// <summary>
+    /// What the engine prints to its error stream (the exceptions it catches) while act runs.
+    /// </summary>
+    protected static string Errors(Action act) { return Capture(act, false); }
+
+    private static string Capture(Action act, bool withLog)
+    {
+        TextWriter output = Console.Out, error = Console.Error;
+        var log = new StringWriter();
+        if (withLog) Console.SetOut(log);
+        Console.SetError(log);
+        try { act(); }
+        finally { Console.SetOut(output); Console.SetError(error); }
+        return log.ToString();
     }
 
     protected static T Make<T>(string name = null) where T : Component

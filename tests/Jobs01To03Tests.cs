@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Menus.NewIntroMenu;
 using UnityEngine;
 using UnityEngine.UI;
@@ -83,15 +82,6 @@ public class LevelSelectTests : EngineTest
         Frames(2);
     }
 
-    private static string Logged(Action act)
-    {
-        TextWriter console = Console.Error;
-        var log = new StringWriter();
-        Console.SetError(log);
-        try { act(); } finally { Console.SetError(console); }
-        return log.ToString();
-    }
-
     [Fact]
     public void ScreenOpensOnTheSavedGradeAndSavesTheGradeChosen()
     {
@@ -164,11 +154,11 @@ public class LevelSelectTests : EngineTest
     public void BoatPanelOpensOnceWhenAskedBeforeTheSceneLoads()
     {
         ScreenLoader.getInstance().loadPaddleMenuToSelectBoatView();
-        string log = Logged(() => Frames(2));
+        string log = Errors(() => Frames(2));
         Assert.Contains("showSelectYakPanel", log);
         Assert.DoesNotContain("showLevelSelectPanel", log);
 
-        log = Logged(LoadLevelSelect);
+        log = Errors(LoadLevelSelect);
         Assert.Contains("showLevelSelectPanel", log);
         Assert.DoesNotContain("showSelectYakPanel", log);
     }

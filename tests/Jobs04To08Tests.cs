@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -88,16 +87,6 @@ public class Jobs04To08Tests : EngineTest
         Hold<GoLeftButton>(true); Hold<GoRightButton>(true);
         Frames(frames);
         Hold<GoLeftButton>(false); Hold<GoRightButton>(false);
-    }
-
-    /// <summary>What the engine prints for exceptions while the action runs.</summary>
-    private static string Errors(Action action)
-    {
-        TextWriter old = Console.Error;
-        var errors = new StringWriter();
-        Console.SetError(errors);
-        try { action(); } finally { Console.SetError(old); }
-        return errors.ToString();
     }
 
     private static object Call(object target, string method, params object[] args)

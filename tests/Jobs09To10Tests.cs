@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Menu.RunOver;
@@ -63,16 +62,6 @@ public abstract class RunTest : EngineTest
         else UnityEngine.Object.FindObjectOfType<EndLevelCollider>().SendMessage("OnTriggerEnter2D", cc.GetComponent<Collider2D>());
         return cc;
     }
-
-    protected static string Output(Action action)
-    {
-        TextWriter output = Console.Out, error = Console.Error;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        Console.SetError(log);
-        try { action(); } finally { Console.SetOut(output); Console.SetError(error); }
-        return log.ToString();
-    }
 }
 
 public class RunEndTests : RunTest
@@ -81,7 +70,7 @@ public class RunEndTests : RunTest
     public void GoldRunAtTheFinishLineIsScoredKeptAndRewarded()
     {
         OnMap(Grade.ONE, 2);
-        string log = Output(() => Run(10f, 5, 2));
+        string log = Printed(() => Run(10f, 5, 2));
 
         // 5 stars 500 + 2 rapids 800 + time (25 - 11 s) * 2 / 2 * 50 = 700.
         Assert.Equal(2000, Score.getInstance().score);
@@ -131,9 +120,9 @@ public class RunEndTests : RunTest
 
         // A swim ends the run 5 s later, as a DnF: time points -9999 and no time kept.
         OnMap(Grade.ONE, 4);
-        string log = Output(() => Run(3f, 5, 0, swim: true));
+        string log = Printed(() => Run(3f, 5, 0, swim: true));
         Assert.False(RunManager.getInstance().RunComplete);
-        log += Output(() => Play(5.1f));
+        log += Printed(() => Play(5.1f));
         Assert.True(RunManager.getInstance().RunComplete);
         Assert.Equal(500 - 9999, Score.getInstance().score);
         Assert.Null(LevelLauncher.levelMap.BestTime);

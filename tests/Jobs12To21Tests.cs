@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,20 +12,6 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class Jobs12To21Tests : EngineTest
 {
-    /// <summary>
-    /// What the engine prints (Debug.Log, and the exceptions it catches in scripts) while act runs.
-    /// </summary>
-    static string Printed(Action act)
-    {
-        TextWriter output = Console.Out, error = Console.Error;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        Console.SetError(log);
-        try { act(); }
-        finally { Console.SetOut(output); Console.SetError(error); }
-        return log.ToString();
-    }
-
     static T Child<T>(Component parent, string name = null) where T : Component
     {
         var c = new GameObject(name ?? typeof(T).Name).AddComponent<T>();
