@@ -65,8 +65,8 @@ public class GhostFrames
 
         float numerator = ghostVideoTime - framePrevious.Time; 
         float denominator = frameNext.Time - framePrevious.Time;
-        // Two frames with the same time make this divide by zero.
-        float interPolationValue = numerator / denominator;
+        // Two frames with the same time give the later frame.
+        float interPolationValue = denominator == 0 ? 1 : numerator / denominator;
 
         // Lerp clamps to 0..1, so a run time before the previous frame holds the ghost at that
         // frame.

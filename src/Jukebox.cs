@@ -153,13 +153,13 @@ using System.Linq;
 	}
 
 	/// <summary>
-	/// Acts only on the first Jukebox Unity finds, which may be a player that is fading out.
+	/// Acts on the current player, not on one that is fading out.
 	/// </summary>
 	public static void notifyPlayMusic(bool play) {
-		if(FindObjectOfType<Jukebox>() == null){
+		if(instance == null){
 			return;
 		}
-		FindObjectOfType<Jukebox>().playMusic(play);
+		instance.playMusic(play);
 	}
 
 	void playMusic(bool play) {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Loops five paddling clips in turn at 0.7 volume.
@@ -21,9 +22,8 @@ public class PaddlingSfx : MonoBehaviour {
 			return;
 		}
 		
-		// Counts Jukebox objects, not PaddlingSfx; while two players exist during a music fade, no
-		// paddling sound is started.
-		if (FindObjectsOfType<Jukebox> ().Length > 1) {
+		// Counts Jukebox players that are not fading out, not PaddlingSfx.
+		if (FindObjectsOfType<Jukebox> ().Count (j => !j.fadeOut) > 1) {
 			DestroyImmediate (this);
 			return;
 		}

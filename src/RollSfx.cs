@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Plays one randomly chosen roll sound and then destroys its own GameObject.
@@ -21,8 +22,8 @@ public class RollSfx : MonoBehaviour
             return;
         }
 
-        // Backs out when more than one Jukebox exists in the scene.
-        if ( FindObjectsOfType<Jukebox>().Length > 1 )
+        // Backs out when more than one Jukebox that is not fading out exists in the scene.
+        if ( FindObjectsOfType<Jukebox>().Count(j => !j.fadeOut) > 1 )
         {
             DestroyImmediate(this);
             return;

@@ -32,6 +32,7 @@ public class RunManager : MonoBehaviour {
 	public void runCompleteActions(){
 		if(RunComplete) return;
 		RunComplete = true;
+		Timer.Running = false;
 
 		Level level = Level.getInstance();
 		Score score = Score.getInstance();

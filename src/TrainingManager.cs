@@ -60,10 +60,13 @@ public class TrainingManager : MonoBehaviour {
 		}
         else if (onCourse == TrainingCourse.GO_BACKWARDS)
         {
-            // After the last lesson, cover the screen and then return to the main menu.
+            // After the last lesson, cover the screen and then return to the main menu; the next
+            // visit starts again at the first lesson.
+            onCourse = TrainingCourse.NONE;
             TrainingTransitionCover.instantiate();
             StartCoroutine(performActionAfterSecondsCoroutine(()=>{
                 ScreenLoader.getInstance().loadMainMenu();
+                Destroy(gameObject);
             }));
         }
 	}

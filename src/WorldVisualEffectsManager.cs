@@ -26,14 +26,14 @@ public class WorldVisualEffectsManager : MonoBehaviour
     {
         float time = 0;
         Color startingCol = Camera.main.backgroundColor;
-        // Goes until time passes duration, so the last step may stop short of targetCol; a zero
-        // duration divides by zero.
+        // A zero duration divides by zero.
         while (time <= duration)
         {
             Camera.main.backgroundColor = Color.Lerp(startingCol, targetCol, time / duration);
             yield return true;
             time += Time.deltaTime;
         }
+        Camera.main.backgroundColor = targetCol;
     }
 
     public void flashWorldColour(float duration)

@@ -601,6 +601,19 @@ public class Jobs04To08Tests : EngineTest
     }
 
     [Fact]
+    public void AtTheFirstStrokeTheGhostStandsWhereItsRunStarted()
+    {
+        // Frames recorded before the first stroke all have time 0.
+        StartRun(Grade.ONE, 2);
+        Kayaker.transform.position = new Vector3(3, 4, 0);
+        Play(1f);
+        IEnumerator playback = GhostRecordPlayback.ghostRun.getAllElements();
+        Stroke(1);
+        playback.MoveNext();
+        Assert.Equal(new Vector3(3, 4, 0), ((GhostFrame)playback.Current).Position);
+    }
+
+    [Fact]
     public void RunClockShowsSecondsThenMinutes()
     {
         Assert.Equal("09.25", Timer.formatString(9.25f));

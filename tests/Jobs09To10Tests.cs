@@ -124,6 +124,13 @@ public class RunEndTests : RunTest
         Assert.False(RunManager.getInstance().RunComplete);
         log += Printed(() => Play(5.1f));
         Assert.True(RunManager.getInstance().RunComplete);
+        // The clock stops with the run, and a star after it counts nothing.
+        Text clock = UnityEngine.Object.FindObjectOfType<Timer>().GetComponent<Text>();
+        string shown = clock.text;
+        int stars = Stats.getInstance().allTimeStars.Value;
+        Errors(() => { Make<Star>().SendMessage("OnTriggerEnter2D", UnityEngine.Object.FindObjectOfType<CircleCollider2D>()); Play(1f); });
+        Assert.Equal(shown, clock.text);
+        Assert.Equal(stars, Stats.getInstance().allTimeStars.Value);
         Assert.Equal(500 - 9999, Score.getInstance().score);
         Assert.Null(LevelLauncher.levelMap.BestTime);
         Assert.Equal(2000, Stats.getInstance().AllTimePoints);
@@ -227,6 +234,7 @@ public class RunOverScreenTests : RunTest
     [Fact]
     public void SwimShowsDnFAndALockedNextRunThatDoesNotLaunch()
     {
+        PlayerLevel.PlayerLevelPoints = 1050;
         OnMap(Grade.ONE, 2);
         Run(3f, 0, 0, swim: true);
         Play(5.1f);
@@ -238,7 +246,9 @@ public class RunOverScreenTests : RunTest
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<TagRunOverAchievedStatsStar>());
         Assert.True(UnityEngine.Object.FindObjectOfType<TagRunOverRiverLocked>().GetComponent<Image>().enabled);
         Assert.Equal("LOCKED", TextOf<InsufficientPointsForNextLevelLabel>());
-        Assert.Equal(0, PlayerLevel.PlayerLevelPoints);
+        // The swim's negative score takes nothing off the level or its bar.
+        Assert.Equal(1050, PlayerLevel.PlayerLevelPoints);
+        Assert.Equal(1050, UnityEngine.Object.FindObjectOfType<PlayerLevelSlider>().GetComponent<Slider>().value);
 
         menu.clickNextLevel();
         Frames(1);

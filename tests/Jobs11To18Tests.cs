@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -115,6 +116,19 @@ public class TrainingTests : RunTest
         Frames(1);
         Assert.Equal("NewIntro", Application.loadedLevelName);
         Assert.True(manager == null);
+    }
+
+    [Fact]
+    public void AfterTheLastLessonTheNextVisitStartsAgainAtTheFirst()
+    {
+        // The course as the manager leaves it after GO_FORWARDS; the panels are prefabs.
+        FieldInfo onCourse = typeof(TrainingManager).GetField("onCourse", BindingFlags.Static | BindingFlags.NonPublic);
+        onCourse.SetValue(null, TrainingCourse.GO_BACKWARDS);
+        var manager = Make<TrainingManager>();
+        Add<Text>(Make<TrainingSuccess>());
+        Frames(1);
+        Assert.Throws<ArgumentException>(() => manager.lessonComplete()); // the cover prefab
+        Assert.Equal(TrainingCourse.NONE, onCourse.GetValue(null));
     }
 
     [Fact]

@@ -207,22 +207,28 @@ public class Jobs12To21Tests : EngineTest
         AudioSource radio = Jukebox.getInstance().GetComponent<AudioSource>();
         Assert.True(radio.isPlaying);
 
-        Constants.Music = false;
-        Constants.Sfx = false;
-        Constants.Vibrate = false;
-        Constants.ShowGhost = false;
-        Constants.PerformanceIssues = true;
+        // The settings panel of the level-select scene, as its prefab holds it.
+        OnScene("NewSelectLevel", LevelSelectTests.LevelSelectScene);
+        LevelSelectTests.LoadLevelSelect();
+        var panel = Make<SettingsPanelUi>();
+        panel.clickMusicButton();
+        panel.clickSfxButton();
+        panel.clickVibrateButton();
+        panel.clickShowGhostButton();
+        panel.clickPerformanceIssuesButton();
 
         Assert.False(radio.isPlaying);
         Assert.Equal(new[] { 0, 0, 0, 0, 1, 0 },
             new[] { "music", "sfx", "vibrate", "showGhost", "performanceIssues", "bezierCameraEnabled" }.Select(k => PlayerPrefs.GetInt(k)));
         Assert.False(Constants.Music || Constants.Sfx || Constants.Vibrate || Constants.ShowGhost || Constants.BezierCameraEnabled);
 
-        Constants.Music = true;
-        Constants.PerformanceIssues = false;
+        panel.clickMusicButton();
+        panel.clickPerformanceIssuesButton();
         Frames(1);
         Assert.True(radio.isPlaying);
         Assert.True(Constants.BezierCameraEnabled);
+        panel.clickBezierCameraButton();
+        Assert.False(Constants.BezierCameraEnabled);
     }
 
     [Fact]
@@ -332,6 +338,32 @@ public class Jobs12To21Tests : EngineTest
         Assert.Null(muteRoll.GetComponent<RollSfx>());
     }
 
+    [Fact]
+    public void AnOldMoodsPlayerLeftWithMusicOffSilencesNeitherTheEffectsNorTheNewMood()
+    {
+        // With Music off the theme's player, marked to fade out, never goes.
+        Constants.Music = false;
+        Make<MusicStyleJukeboxController>().Music = GAME_MUSIC_MOOD.THEME;
+        Frames(2);
+        Jukebox theme = Jukebox.getInstance();
+        OnScene("River01", () => { Make<MusicStyleJukeboxController>(); Make<PaddlingSfx>(); });
+        Application.LoadLevel("River01");
+        Frames(3);
+        GameObject roll = RollSfx.createSound();
+        Frames(1);
+        Assert.True(theme);
+        Assert.True(roll.GetComponent<AudioSource>().isPlaying);
+        Assert.NotNull(Object.FindObjectOfType<PaddlingSfx>().GetComponent<AudioSource>());
+
+        // Music back on plays the racing mood, after its three silent seconds.
+        Constants.Music = true;
+        Play(3.1f);
+        AudioSource racing = Jukebox.getInstance().GetComponent<AudioSource>();
+        Assert.True(racing.isPlaying);
+        Assert.Equal(1f, racing.volume);
+        Assert.False(theme.GetComponent<AudioSource>().isPlaying);
+    }
+
     // ---- 19. In-game messages ----
 
     [Fact]
@@ -399,17 +431,19 @@ public class Jobs12To21Tests : EngineTest
         cam.backgroundColor = Color.black;
         WorldVisualEffectsManager fx = WorldVisualEffectsManager.getInstance();
         Assert.Same(fx, WorldVisualEffectsManager.getInstance());
-        fx.changeWorldColour(Color.white, 0.125f);
-        Frames(2, 0.03125f);
-        Assert.Equal(0.5f, cam.backgroundColor.r, 4);
-        Frames(2, 0.03125f);
-        Assert.Equal(Color.white, cam.backgroundColor);
-
+        // Frames that do not fall on the duration's end still end on the colour.
+        var grey = new Color(0.9f, 0.9f, 0.9f);
+        fx.changeWorldColour(grey, 0.5f);
+        Play(0.25f);
+        Assert.InRange(cam.backgroundColor.r, 0.4f, 0.5f);
+        Play(0.35f);
+        Assert.Equal(grey, cam.backgroundColor);
+        cam.backgroundColor = new Color(0.4f, 0.4f, 0.4f);
         fx.flashWorldColour(0.2f);
         Frames(1);
-        Assert.NotEqual(Color.white, cam.backgroundColor);
+        Assert.NotEqual(new Color(0.4f, 0.4f, 0.4f), cam.backgroundColor);
         Play(1f);
-        Near(Color.white, cam.backgroundColor);
+        Assert.Equal(new Color(0.4f, 0.4f, 0.4f), cam.backgroundColor);
     }
 
     [Fact]

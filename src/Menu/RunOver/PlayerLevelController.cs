@@ -14,10 +14,10 @@ namespace Menu.RunOver {
 		IEnumerator levelUpCoroutine() {
 			yield return new WaitForSeconds (1f);
 			int points = Score.getInstance().getFinalScore();
-			// Points are saved first; the slider then only replays the award from the values it
-			// read in Start.
+			// Points are saved first; the slider then only replays the award, as addPoints counts
+			// it (none below 0), from the values it read in Start.
 			PlayerLevel.addPoints(points);
-			FindObjectOfType<PlayerLevelSlider>().notifyOfPointsAwarded(points);
+			FindObjectOfType<PlayerLevelSlider>().notifyOfPointsAwarded(Mathf.Max(0, points));
 		}
 		
 		public void notifyLevelSliderAnimationComplete() {
