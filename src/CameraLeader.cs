@@ -94,7 +94,7 @@ public class CameraLeader : MonoBehaviour {
 		float distanceBetweenCharacterStartAndBerzierEnd = -99F;
 		Vector3 characterStartingBezierSweepAt = Vector3.zero;
 		characterStartingBezierSweepAt = focusOn.position;
-		distanceBetweenCharacterStartAndBerzierEnd = (Vector3.Distance(characterStartingBezierSweepAt, block3.transform.position))-characterDistance;
+		distanceBetweenCharacterStartAndBerzierEnd = (Vector3.Distance(characterStartingBezierSweepAt, block3.transform.position));
 		bezierGapDistance = Vector3.Distance(block0.transform.position, block2.transform.position);
 		do {
 			//get distance character has moved away from where we started the bezier curve

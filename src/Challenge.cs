@@ -96,11 +96,11 @@ public class Challenge : MonoBehaviour, IChallenge
 		/// </summary>
 		public void reward()
 		{
-				// Reward is issued at most once per instance; PlayerRewarded guards against
-				// repeated calls.
+				// Reward is issued at most once per instance, and only once Succeeded is set;
+				// PlayerRewarded guards against repeated calls.
 				Debug.Log("Possibly going to reward something....");
-				//if the player has already been rewarded
-				if (PlayerRewarded)
+				//if the player has already been rewarded, or has not succeeded
+				if (PlayerRewarded || !Succeeded)
 				{
 						return;
 				}

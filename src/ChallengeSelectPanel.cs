@@ -11,10 +11,9 @@ public class ChallengeSelectPanel : MonoBehaviour
 		private ChallengeBuilder challengeBuilder;
 
 		/// <summary>
-		/// Loads the choose-challenges prefab but returns its ChallengeConfirmPanel component,
-		/// which is null unless that prefab carries one.
+		/// Loads the choose-challenges prefab and returns its ChallengeSelectPanel component.
 		/// </summary>
-		public static ChallengeConfirmPanel instantiate()
+		public static ChallengeSelectPanel instantiate()
 		{
 				//prefab & canvas setup
 				GameObject panelPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/ChallengeSelect/ChooseChallengesPanel"));
@@ -22,7 +21,7 @@ public class ChallengeSelectPanel : MonoBehaviour
 				panelPrefab.GetComponent<RectTransform>().FillParentContainer();
 
 				//return component access to this script
-				return panelPrefab.GetComponent<ChallengeConfirmPanel>();
+				return panelPrefab.GetComponent<ChallengeSelectPanel>();
 		}
 
 		public static void destroy()

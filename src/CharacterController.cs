@@ -321,16 +321,16 @@ public class CharacterController : MonoBehaviour
     }
 
     /// <summary>
-    /// The score is finished and the run-end timer is started before the early return, so a second
-    /// swim call repeats both.
+    /// A second swim call returns at once, so the score is finished and the run-end timer started
+    /// only once.
     /// </summary>
     public void swim()
     {
-        Score.getInstance().runFinished();
-        this.StartCoroutine(endRaceAfterSwimCoroutine());
-
         if (Constants.isPlayerSwimming)
             return;
+
+        Score.getInstance().runFinished();
+        this.StartCoroutine(endRaceAfterSwimCoroutine());
 
         if (rolling != RollingState.NONE)
             requestPlayerSwims = true; // can't swim while rolling, because it looks a bit funny.

@@ -109,9 +109,8 @@ using System.Linq;
 	IEnumerator playMusicCoroutine() {
 		int i = 0;
 		if (randomizeFirstTrack) {
-			// Range with int arguments excludes the maximum, so with three tracks this picks 0 or
-			// 1, never the last track.
-			i = Random.Range (0, tracks.Count - 1);
+			// Range with int arguments excludes the maximum, so any of the tracks can come first.
+			i = Random.Range (0, tracks.Count);
 		}
 		while (true) {
 			int track = i % tracks.Count;
@@ -120,11 +119,10 @@ using System.Linq;
 				radio.volume = 0.0f;
 			radio.Play ();
 			float elapsed = 0f;
-			// Elapsed time is divided by timeScale to count unscaled time; a timeScale of 0 would
-			// divide by zero.
+			// Elapsed time counts unscaled time, so a timeScale of 0 does not skip the track.
 			while (elapsed <= (tracks [track].length)) {
 				yield return true;
-				elapsed += Time.deltaTime / Time.timeScale;
+				elapsed += Time.unscaledDeltaTime;
 				if (fadeOut) {
 					// Volume drops by 0.5 per second, so a full fade from 1 takes about two
 					// seconds, after which the object is destroyed.

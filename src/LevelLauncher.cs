@@ -48,10 +48,11 @@ public class LevelLauncher {
 	}
 
 	public static void setLevelMap(LevelMap levelMap){
+		LevelLauncher.levelMap = levelMap;
 		setLevelMaps(levelMap.Grade);
 		RunMode runMode = levelMap.IsScriptedLevel ? RunMode.SCRIPTED : RunMode.RACE_SMALL;
-		// The seed is read from the static levelMap, not the argument, so the static must already
-		// point at this map.
+		// The static levelMap is set to the argument first, so the seed and the later unlock are
+		// this map's.
 		level.setupForRun(levelMap.AccessId, levelMaps.LocationTheme, runMode, selectedGrade, LevelLauncher.levelMap.Seed);
 	}
 

@@ -31,6 +31,6 @@ public class Meter : MonoBehaviour
 
                 // With a start of 100, an end of 0 and any percentage, this gives 100.
                 float newY = startingPosition - (endingPosition * percentageThrough);
-                rt.anchoredPosition = new Vector3(0, startingPosition, 0);
+                rt.anchoredPosition = new Vector3(0, newY, 0);
         }
 }

@@ -60,7 +60,7 @@ public class PaddlingSfx : MonoBehaviour {
 			float elapsed = 0f;
 			while (elapsed <= (tracks [track].length)) {
 				yield return true;
-				elapsed += Time.deltaTime / Time.timeScale;
+				elapsed += Time.unscaledDeltaTime;
 			}
 			i++;
 		}

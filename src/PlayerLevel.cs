@@ -40,7 +40,11 @@ public class PlayerLevel : MonoBehaviour {
 	/// Example: level 1 needs 8000 and level 3 needs 10000.
 	/// </summary>
 	public static int getPointsRequiredOnPlayerLevel() {
-		return 7000+PlayerOnLevel*1000;
+		return getPointsRequiredOnPlayerLevel(PlayerOnLevel);
+	}
+
+	public static int getPointsRequiredOnPlayerLevel(int level) {
+		return 7000+level*1000;
 	}
 	
 	/// <summary>

@@ -304,7 +304,7 @@ public class RiverBuilder : MonoBehaviour
 
         // Only blocks more than the original targetParents above the start are destroyed; the
         // start block and its first targetParents parents are kept.
-        if (targetParents <= 0)
+        if (targetParents < 0)
         {
             Destroy(riverBlock.gameObject);
         }

@@ -14,11 +14,11 @@ public class RollSfx : MonoBehaviour
 
     void Start()
     {
-        // With sound effects switched off, the component removes itself before any AudioSource is
-        // added.
+        // With sound effects switched off, the sound's object removes itself before any AudioSource
+        // is added.
         if (!Constants.Sfx)
         {
-            DestroyImmediate(this);
+            DestroyImmediate(gameObject);
             return;
         }
 
@@ -56,9 +56,9 @@ public class RollSfx : MonoBehaviour
             {
                 radio.volume -= Time.deltaTime * 0;
             }
-            // Dividing by timeScale turns scaled frame time back into real time, so slow motion
-            // does not stretch the wait; a timeScale of zero would make this infinite.
-            elapsed += Time.deltaTime / Time.timeScale;
+            // Unscaled frame time, so slow motion does not stretch the wait and a timeScale of
+            // zero does not cut the sound short.
+            elapsed += Time.unscaledDeltaTime;
         }
         Destroy(gameObject);
     }

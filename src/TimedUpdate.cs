@@ -36,8 +36,8 @@ public class TimedUpdate {
 			return false;
 		}
 
-		// Returns false once the time has passed, so it fires only while still inside the window.
-		if (lastUpdateTime + afterDesiredSeconds < Time.time) 
+		// Returns false until the time has passed, so it fires only once the delay is over.
+		if (Time.time < lastUpdateTime + afterDesiredSeconds) 
 		{
 			return false;
 		}

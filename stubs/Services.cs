@@ -17,10 +17,12 @@ namespace UnityEngine
         public static float timeSinceLevelLoad { get; private set; }
         public static float timeScale { get; set; } = 1f;
         internal static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
 
         internal static void Advance(float unscaled)
         {
             unscaledTime += unscaled;
+            unscaledDeltaTime = unscaled;
             deltaTime = unscaled * timeScale;
             fixedDeltaTime = deltaTime;
             time += deltaTime;

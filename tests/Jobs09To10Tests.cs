@@ -39,8 +39,7 @@ public abstract class RunTest : EngineTest
     protected static void OnMap(Grade grade, int access)
     {
         LevelLauncher.selectedGrade = grade;
-        LevelLauncher.levelMap = LevelLauncher.getLevelMapsFor(grade).getLevelMapFor(access);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelLauncher.getLevelMapsFor(grade).getLevelMapFor(access));
     }
 
     /// <summary>
@@ -229,6 +228,22 @@ public class RunOverScreenTests : RunTest
         Assert.Equal("ConfirmShortRun", Application.loadedLevelName);
         Assert.Equal(3, Level.getInstance().access);
         Assert.Equal(3 * 256, Level.getInstance().Seed);
+    }
+
+    [Fact]
+    public void AnAwardOverTwoLevelsFillsEachLevelsOwnBar()
+    {
+        PlayerLevel.PlayerLevelPoints = 7000;
+        OnMap(Grade.ONE, 2);
+        Run(10f, 0, 0);
+        Stats.getInstance().increment(Feature.DOWN_GATE, 1);
+        Stats.getInstance().notifyValueOfFeature(Feature.DOWN_GATE, 10000);
+        RunOverScreen();
+        Play(10f);
+        // 7000 + 10700 points: 1000 fill level 1's 8000, 9000 level 2's, and 700 stay on level 3's.
+        Assert.Equal((3, 700), (PlayerLevel.PlayerOnLevel, PlayerLevel.PlayerLevelPoints));
+        Assert.Equal(700, UnityEngine.Object.FindObjectOfType<PlayerLevelSlider>().GetComponent<Slider>().value);
+        Assert.StartsWith("SKILL LEVEL 3 / ", TextOf<PlayerLevelLabel>());
     }
 
     [Fact]

@@ -270,7 +270,7 @@ public class Jobs12To21Tests : EngineTest
         Jukebox racing = Jukebox.getInstance();
         AudioSource racingRadio = racing.GetComponent<AudioSource>();
         Assert.NotSame(theme, racing);
-        Assert.Contains(racingRadio.clip.name, new[] { "YakingTheme", "YakinRun" });
+        Assert.Contains(racingRadio.clip.name, new[] { "YakingTheme", "YakinRun", "YakinRun-Solo" });
         Assert.False(racingRadio.isPlaying);
 
         // The old mood fades out in two seconds while the new one waits three in silence.
@@ -282,6 +282,13 @@ public class Jobs12To21Tests : EngineTest
         Play(0.6f);
         Assert.True(racingRadio.isPlaying);
         Assert.Equal(1f, racingRadio.volume);
+
+        // At a time scale of 0 the track plays on.
+        string track = racingRadio.clip.name;
+        Time.timeScale = 0f;
+        Frames(2);
+        Assert.Equal(track, racingRadio.clip.name);
+        Time.timeScale = 1f;
 
         Constants.Music = false;
         Assert.False(racingRadio.isPlaying);
@@ -328,14 +335,22 @@ public class Jobs12To21Tests : EngineTest
         Assert.True(paddlingRadio.isPlaying);
         Assert.Equal(0.7f, paddlingRadio.volume);
 
+        // At a time scale of 0 the sounds play on.
+        Time.timeScale = 0f;
+        GameObject pausedRoll = RollSfx.createSound();
+        string stroke = paddlingRadio.clip.name;
+        Frames(2);
+        Assert.True(pausedRoll);
+        Assert.Equal(stroke, paddlingRadio.clip.name);
+        Time.timeScale = 1f;
+
         Constants.Sfx = false;
         GameObject mute = Make<PaddlingSfx>().gameObject;
         GameObject muteRoll = RollSfx.createSound();
         Frames(2);
         Assert.Null(mute.GetComponent<PaddlingSfx>());
         Assert.Null(mute.GetComponent<AudioSource>());
-        Assert.Null(muteRoll.GetComponent<AudioSource>());
-        Assert.Null(muteRoll.GetComponent<RollSfx>());
+        Assert.False(muteRoll);
     }
 
     [Fact]

@@ -52,8 +52,9 @@ namespace Menu.RunOver {
 				// larger; the modifier is 10 after speed-up.
 				int speed = Mathf.Max(PlayerLevel.getPointsRequiredOnPlayerLevel(), remainingPointsToAward)*awardSpeedModifier;
 				int targetMovePerFrame = Mathf.CeilToInt(speed*Time.deltaTime);
-				// Capped at one bar's worth per frame so a long frame cannot skip a level-up.
-				targetMovePerFrame=Mathf.Min(targetMovePerFrame, Mathf.FloorToInt(slider.maxValue));
+				// Capped at the room left in the bar so a long frame cannot skip a level-up or lose
+				// points.
+				targetMovePerFrame=Mathf.Min(targetMovePerFrame, Mathf.FloorToInt(slider.maxValue-slider.value));
 				int awardInFrame = Mathf.Min(remainingPointsToAward, targetMovePerFrame);
 				slider.value+=awardInFrame;
 				remainingPointsToAward-=awardInFrame;
@@ -80,8 +81,8 @@ namespace Menu.RunOver {
 		}
 		
 		void reactToPlayerLevelUp() {
-			// Uses the saved level, which is already the final one, not the level being animated.
-			slider.maxValue=PlayerLevel.getPointsRequiredOnPlayerLevel();
+			// Uses the level being animated, not the saved one, which is already the final level.
+			slider.maxValue=PlayerLevel.getPointsRequiredOnPlayerLevel(playerLevel);
 			historicSlider.setupSliderValues(1, 0);
 			// Grants the reward for the level just reached and shows its text next to the label.
 			string t = PlayerLevelManager.getInstance().award(playerLevel);
