@@ -62,7 +62,6 @@ public class SelectLevelScreen : MonoBehaviour {
 	public void clickShortRunButton(int runNumber){
 		LevelMap levelMap = LevelLauncher.levelMaps.getLevelMapFor(runNumber);
 		if(!levelMap.LevelPlayable) return;
-		LevelLauncher.levelMap = levelMap;
 		LevelLauncher.setLevelMap(levelMap);
 		ui.showShortRaceChallengeInfoPanel();
 	}

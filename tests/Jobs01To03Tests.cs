@@ -204,8 +204,7 @@ public class LevelSelectTests : EngineTest
     [Fact]
     public void MapPassedWithAMedalUnlocksTheNextOne()
     {
-        LevelLauncher.levelMap = LevelMaps.l1.getLevelMapFor(1);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelMaps.l1.getLevelMapFor(1));
         Assert.False(LevelMaps.l1.getLevelMapFor(2).LevelPlayable);
 
         LevelLauncher.unlockNextLevel();
@@ -310,8 +309,7 @@ public class LaunchRunTests : EngineTest
     [Fact]
     public void GradeSixAccessOneIsLaunchedAsARace()
     {
-        LevelLauncher.levelMap = LevelMaps.l1.getLevelMapFor(1);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelMaps.l1.getLevelMapFor(1));
 
         LevelLauncher.launchG6A1();
         Frames(1);
@@ -325,8 +323,7 @@ public class LaunchRunTests : EngineTest
     [Fact]
     public void LaunchGameReplaysTheLevelSeedAndLoadsTheRiver()
     {
-        LevelLauncher.levelMap = LevelMaps.l2.getLevelMapFor(5);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelMaps.l2.getLevelMapFor(5));
         string Draws()
         {
             string s = "";

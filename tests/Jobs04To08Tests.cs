@@ -62,8 +62,7 @@ public class Jobs04To08Tests : EngineTest
     private string StartRun(Grade grade, int access)
     {
         LevelLauncher.selectedGrade = grade;
-        LevelLauncher.levelMap = LevelLauncher.getLevelMapsFor(grade).getLevelMapFor(access);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelLauncher.getLevelMapsFor(grade).getLevelMapFor(access));
         OnScene("River01", River01);
         return Relaunch();
     }
@@ -137,8 +136,7 @@ public class Jobs04To08Tests : EngineTest
         Relaunch();
         Assert.Equal(river, RiverAhead(60));
 
-        LevelLauncher.levelMap = LevelMaps.l2.getLevelMapFor(4);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelMaps.l2.getLevelMapFor(4));
         Relaunch();
         Assert.NotEqual(river, RiverAhead(60));
     }
@@ -220,8 +218,7 @@ public class Jobs04To08Tests : EngineTest
         (float, int) Of(Grade g, int access, Feature f)
         {
             LevelLauncher.selectedGrade = g;
-            LevelLauncher.levelMap = LevelLauncher.getLevelMapsFor(g).getLevelMapFor(access);
-            LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+            LevelLauncher.setLevelMap(LevelLauncher.getLevelMapsFor(g).getLevelMapFor(access));
             FeatureProbabilityDensity feature = Level.getInstance().levelConfiguration.getFeature(f);
             return (feature.probability, feature.density);
         }
@@ -563,8 +560,7 @@ public class Jobs04To08Tests : EngineTest
         Assert.Null(Find<GhostRun>());
         Assert.DoesNotContain("Ghost.instantiate", errors);
 
-        LevelLauncher.levelMap = LevelMaps.l1.getLevelMapFor(3);
-        LevelLauncher.setLevelMap(LevelLauncher.levelMap);
+        LevelLauncher.setLevelMap(LevelMaps.l1.getLevelMapFor(3));
         Relaunch();
         Frames(1);
         Assert.Null(Find<GhostTimer>());
