@@ -91,6 +91,24 @@ public abstract class EngineTest
         return log.ToString();
     }
 
+    /// <summary>
+    /// The kayaker as the River01 scene holds it: body, animators, collider, the kayak child.
+    /// </summary>
+    protected static CharacterController Kayaker()
+    {
+        var kayaker = new GameObject("Kayaker");
+        kayaker.AddComponent<Rigidbody2D>();
+        kayaker.AddComponent<Animator>();
+        kayaker.AddComponent<CircleCollider2D>();
+        var cc = kayaker.AddComponent<CharacterController>();
+        kayaker.AddComponent<CharacterAnimationController>();
+        var kayak = new GameObject("Kayak");
+        kayak.AddComponent<Animator>();
+        kayak.AddComponent<TagKayak>();
+        kayak.transform.SetParent(kayaker.transform);
+        return cc;
+    }
+
     protected static T Make<T>(string name = null) where T : Component
     {
         return new GameObject(name ?? typeof(T).Name).AddComponent<T>();

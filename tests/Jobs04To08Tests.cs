@@ -32,15 +32,7 @@ public class Jobs04To08Tests : EngineTest
         camera.AddComponent<CameraController>();
         Make<Camera>("Camera_OnTopOfWaterParticles");
 
-        var paddler = Make<CharacterController>("Paddler");
-        Add<Rigidbody2D>(paddler);
-        Add<Animator>(paddler);
-        Add<CharacterAnimationController>(paddler);
-        Add<CircleCollider2D>(paddler);
-        Add<TagPaddler>(paddler);
-        var kayak = Make<TagKayak>("Kayak");
-        Add<Animator>(kayak);
-        kayak.transform.SetParent(paddler.transform);
+        Add<TagPaddler>(Kayaker());
 
         Add<SVGImage>(Make<GoLeftButton>());
         Add<SVGImage>(Make<GoRightButton>());

@@ -21,21 +21,6 @@ public abstract class RunTest : EngineTest
         return cc;
     }
 
-    protected static CharacterController Kayaker()
-    {
-        var kayaker = new GameObject("Kayaker");
-        kayaker.AddComponent<Rigidbody2D>();
-        kayaker.AddComponent<Animator>();
-        kayaker.AddComponent<CircleCollider2D>();
-        var cc = kayaker.AddComponent<CharacterController>();
-        kayaker.AddComponent<CharacterAnimationController>();
-        var kayak = new GameObject("Kayak");
-        kayak.AddComponent<Animator>();
-        kayak.AddComponent<TagKayak>();
-        kayak.transform.SetParent(kayaker.transform);
-        return cc;
-    }
-
     protected static void OnMap(Grade grade, int access)
     {
         LevelLauncher.selectedGrade = grade;

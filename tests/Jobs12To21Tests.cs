@@ -43,17 +43,6 @@ public class Jobs12To21Tests : EngineTest
         return cam;
     }
 
-    // The kayaker as the River01 scene holds it: body, animators, the kayak child.
-    static CharacterController Kayaker()
-    {
-        var k = Make<Rigidbody2D>("Kayaker");
-        Add<Animator>(k);
-        Add<CircleCollider2D>(k);
-        Add<Animator>(Child<TagKayak>(k));
-        Add<CharacterAnimationController>(k);
-        return Add<CharacterController>(k);
-    }
-
     // ---- 12. Kayaks ----
 
     [Fact]
