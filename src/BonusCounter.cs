@@ -32,9 +32,9 @@ public class BonusCounter {
 		}
 
 		// The span is newest minus oldest. For example, hits at 1, 2 and 3.5 give 2.5.
-		float earliestTime = Times.Max();
-		float laterTime = Times.Min();
-		float diff = earliestTime - laterTime;
+		float newestTime = Times.Max();
+		float oldestTime = Times.Min();
+		float diff = newestTime - oldestTime;
 		if(diff < WithinTime) {
 			award();
 		}

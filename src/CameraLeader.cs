@@ -33,9 +33,9 @@ public class CameraLeader : MonoBehaviour {
 	/// Closes 10% of the gap each frame, so catch-up speed depends on frame rate. Never ends.
 	/// </summary>
 	IEnumerator followPlayerInScriptedRiverCoroutineForLowPerformanceMachines() {
-		Transform camera = FindObjectOfType<CameraLeader>().transform;
+		Transform cameraRig = FindObjectOfType<CameraLeader>().transform;
 		do {
-			camera.position = Vector3.Lerp(camera.position, focusOn.position, 0.1F);
+			cameraRig.position = Vector3.Lerp(cameraRig.position, focusOn.position, 0.1F);
 			yield return true;
 		}
 		while(true);
@@ -46,22 +46,22 @@ public class CameraLeader : MonoBehaviour {
 	/// it. For example, start z -10 at speed 5 gives a target of -10.2.
 	/// </summary>
 	IEnumerator cameraMushroomCoroutine() {
-		Transform camera = gameObject.transform;
+		Transform cameraRig = gameObject.transform;
 		
-		float cameraHeightDefault = camera.transform.position.z;
+		float cameraHeightDefault = cameraRig.transform.position.z;
 		
 		do {
 			// Read every frame, so any transform passed to notifyCameraToFollow also needs a
 			// Rigidbody2D.
 			float modifier = focusOn.GetComponent<Rigidbody2D>().velocity.magnitude; 
 			float newHeight = cameraHeightDefault - modifier*(0.04F);
-			camera.position = Vector3.Lerp(camera.position, new Vector3(camera.position.x,camera.position.y,newHeight), 0.02F);
+			cameraRig.position = Vector3.Lerp(cameraRig.position, new Vector3(cameraRig.position.x,cameraRig.position.y,newHeight), 0.02F);
 			yield return true;
 		} while(true);
 	}
 	
 	IEnumerator followPlayerInScriptedRiverCoroutine() {
-		Transform camera = FindObjectOfType<CameraLeader>().transform;
+		Transform cameraRig = FindObjectOfType<CameraLeader>().transform;
 		//make sure we have at least 9 blocks before we do _anything_
 		while(FindObjectsOfType<TagRiverBlock>().Length<9) {
 			yield return true;
@@ -151,7 +151,7 @@ public class CameraLeader : MonoBehaviour {
 				t);
 			
 			// Only x and y follow the curve; z is left to cameraMushroomCoroutine.
-			camera.position = new Vector3(cameraPosition.x, cameraPosition.y, camera.position.z);
+			cameraRig.position = new Vector3(cameraPosition.x, cameraPosition.y, cameraRig.position.z);
 			yield return true;
 		} while(true);
 	}
@@ -160,8 +160,8 @@ public class CameraLeader : MonoBehaviour {
 	/// True when the point lies within that viewport fraction of any edge. For example, 0.25 means
 	/// outside the central 0.25..0.75 band in x or y.
 	/// </summary>
-	bool isObjectNearScreenEdge(Vector3 realWorldObject, float percentToEdgeForTrue) { //percentForTrue is how close the object has to get to the edge for it to be true
-		Vector2 viewportPosition = camera.WorldToViewportPoint (realWorldObject);
+	bool isObjectNearScreenEdge(Vector3 worldPosition, float percentToEdgeForTrue) { //percentForTrue is how close the object has to get to the edge for it to be true
+		Vector2 viewportPosition = camera.WorldToViewportPoint (worldPosition);
 		if(viewportPosition.x < percentToEdgeForTrue) {
 			return true;
 		}
@@ -193,24 +193,24 @@ public class CameraLeader : MonoBehaviour {
 		if(isPlayerCloserToAheadBlock()) {
 			return false;
 		}
-		Vector2 wTSpos = Camera.main.WorldToViewportPoint(focusOn.transform.position);
+		Vector2 viewportPosition = Camera.main.WorldToViewportPoint(focusOn.transform.position);
 		
 		bool offScreen = false;
-		if(wTSpos.x >= 1 || wTSpos.x <= 0 || wTSpos.y >= 1 || wTSpos.y <= 0) {
+		if(viewportPosition.x >= 1 || viewportPosition.x <= 0 || viewportPosition.y >= 1 || viewportPosition.y <= 0) {
 			offScreen = true;
 		}
 		return offScreen;
 	}
 	
 	bool isPlayerCloserToAheadBlock() {
-		TagRiverBlock player = RiverHelper.getRiverBlockUnder(focusOn.transform);
-		TagRiverBlock cam = RiverHelper.getRiverBlockUnder(cameraController.transform);
+		TagRiverBlock playerBlock = RiverHelper.getRiverBlockUnder(focusOn.transform);
+		TagRiverBlock cameraBlock = RiverHelper.getRiverBlockUnder(cameraController.transform);
 		// A missing block under either one counts as ahead, so never offscreen behind.
-		if(player == null || cam == null) {
+		if(playerBlock == null || cameraBlock == null) {
 			return true;
 		}
 		
-		if(player.blockId < cam.blockId) {
+		if(playerBlock.blockId < cameraBlock.blockId) {
 			return false;
 		}
 		return true;

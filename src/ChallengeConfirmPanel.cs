@@ -15,15 +15,15 @@ public class ChallengeConfirmPanel : MonoBehaviour
 		public static ChallengeConfirmPanel instantiate()
 		{
 				//prefab & canvas setup
-				GameObject panelPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/ChallengeSelect/ChallengeConfirmationPanel"));
+				GameObject panel = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/ChallengeSelect/ChallengeConfirmationPanel"));
 				// Needs a TagRiverChallengesCanvas in the scene; without one FindObjectOfType
 				// returns null and this throws.
-				panelPrefab.transform.SetParent(FindObjectOfType<TagRiverChallengesCanvas>().transform);
+				panel.transform.SetParent(FindObjectOfType<TagRiverChallengesCanvas>().transform);
 				// Called after reparenting, so the zero offsets stretch the panel over the canvas.
-				panelPrefab.GetComponent<RectTransform>().FillParentContainer();
+				panel.GetComponent<RectTransform>().FillParentContainer();
 
 				//return component access to this script
-				return panelPrefab.GetComponent<ChallengeConfirmPanel>();
+				return panel.GetComponent<ChallengeConfirmPanel>();
 		}
 
 		public static void destroy()

@@ -16,12 +16,12 @@ public class ChallengeSelectPanel : MonoBehaviour
 		public static ChallengeSelectPanel instantiate()
 		{
 				//prefab & canvas setup
-				GameObject panelPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/ChallengeSelect/ChooseChallengesPanel"));
-				panelPrefab.transform.SetParent(FindObjectOfType<TagRiverChallengesCanvas>().transform);
-				panelPrefab.GetComponent<RectTransform>().FillParentContainer();
+				GameObject panel = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/ChallengeSelect/ChooseChallengesPanel"));
+				panel.transform.SetParent(FindObjectOfType<TagRiverChallengesCanvas>().transform);
+				panel.GetComponent<RectTransform>().FillParentContainer();
 
 				//return component access to this script
-				return panelPrefab.GetComponent<ChallengeSelectPanel>();
+				return panel.GetComponent<ChallengeSelectPanel>();
 		}
 
 		public static void destroy()

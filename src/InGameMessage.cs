@@ -20,20 +20,20 @@ public class InGameMessage : CustomPanel
     public static InGameMessage instantiate(string text, InGameMessagePosition position)
     {
         // Chooses the prefab by position: InGameMessage_Low or InGameMessage_Mid.
-        string prefix = position == InGameMessagePosition.LOW ? "Low" : "Mid";
+        string suffix = position == InGameMessagePosition.LOW ? "Low" : "Mid";
 
         var uiParent = GameObject.FindObjectOfType<TagInGameUiOverlay>();
         // With no overlay in the scene, nothing is created and null is returned.
         if (!uiParent) { return null; }
-        GameObject o = Object.Instantiate(Resources.Load("Prefabs/UI/InGameMessages/InGameMessage_" + prefix)) as GameObject;
+        GameObject messageObject = Object.Instantiate(Resources.Load("Prefabs/UI/InGameMessages/InGameMessage_" + suffix)) as GameObject;
         Transform parent = GameObject.FindObjectOfType<TagInGameUiOverlay>().transform;
-        o.transform.SetParent(parent);
+        messageObject.transform.SetParent(parent);
 
-        RectTransform rt = o.GetComponent<RectTransform>();
-        var m = o.GetComponent<InGameMessage>();
-        m.setText(text);
+        RectTransform rt = messageObject.GetComponent<RectTransform>();
+        var message = messageObject.GetComponent<InGameMessage>();
+        message.setText(text);
 
-        return m;
+        return message;
     }
 
     public void setText(string text)

@@ -10,15 +10,15 @@ public class KayakRuntimeLoader : MonoBehaviour
 	/// </summary>
 	void Start ()
     {
-        var kayakType = Kayak.KayakInUse;
+        var kayak = Kayak.KayakInUse;
 
         // A prefab name not found under Resources/Prefabs/Kayaker makes the cast below fail.
-        var prefabLocation = "Prefabs/Kayaker/" + kayakType.PrefabName;
+        var prefabLocation = "Prefabs/Kayaker/" + kayak.PrefabName;
         var newBoat = (GameObject)Instantiate(Resources.Load(prefabLocation));
         newBoat.transform.SetParent(transform.parent);
         newBoat.transform.localPosition = Vector3.zero;
         newBoat.transform.localEulerAngles = Vector3.zero;
 
-        newBoat.GetComponentInChildren<SpriteRenderer>().color = kayakType.BoatColour;
+        newBoat.GetComponentInChildren<SpriteRenderer>().color = kayak.BoatColour;
     }
 }

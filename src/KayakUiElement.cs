@@ -78,11 +78,11 @@ public class KayakUiElement : MonoBehaviour
     private void populateTextFields()
     {
         // Uses the first name and description fields in the scene; each must exist.
-        KayakNameTextField name = GameObject.FindObjectOfType<KayakNameTextField>();
-        name.setText(this.kayak.FriendlyName);
+        KayakNameTextField nameField = GameObject.FindObjectOfType<KayakNameTextField>();
+        nameField.setText(this.kayak.FriendlyName);
 
-        KayakDescriptionTextField kd = GameObject.FindObjectOfType<KayakDescriptionTextField>();
+        KayakDescriptionTextField descriptionField = GameObject.FindObjectOfType<KayakDescriptionTextField>();
         string description = this.kayak.ToString();
-        kd.setText(description);  
+        descriptionField.setText(description);  
     }
 }

@@ -242,8 +242,8 @@ public class LevelConfiguration {
 	public string NameId { get; private set; }
 	public float WaterSpeedMultiplier { get; private set;}
 	
-	private List<FeatureProbabilityDensity> addDefaultFeature(List<FeatureProbabilityDensity> features, FeatureProbabilityDensity featureProbabilityLocation){
-		if(!doesFeaturesContain(features, featureProbabilityLocation)) features.Add(featureProbabilityLocation);
+	private List<FeatureProbabilityDensity> addDefaultFeature(List<FeatureProbabilityDensity> features, FeatureProbabilityDensity featureProbabilityDensity){
+		if(!doesFeaturesContain(features, featureProbabilityDensity)) features.Add(featureProbabilityDensity);
 		return features;
 	}
 	
@@ -255,9 +255,9 @@ public class LevelConfiguration {
 		features.Add(newFeature);
 	}
 	
-	private bool doesFeaturesContain(List<FeatureProbabilityDensity> features, FeatureProbabilityDensity featureProbabilityLocation){
+	private bool doesFeaturesContain(List<FeatureProbabilityDensity> features, FeatureProbabilityDensity featureProbabilityDensity){
 		foreach(FeatureProbabilityDensity pr in features){
-			if(pr.feature == featureProbabilityLocation.feature){
+			if(pr.feature == featureProbabilityDensity.feature){
 				return true;
 			}
 		}

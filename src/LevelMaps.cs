@@ -8,10 +8,10 @@ public class LevelMaps
     /// <summary>
     /// Each river always starts with nine runs, access numbers 1 to 9.
     /// </summary>
-    private LevelMaps(Grade onGrade, LevelConfiguration level, LocationTheme theme)
+    private LevelMaps(Grade onGrade, LevelConfiguration levelConfig, LocationTheme theme)
     {
         Grade = onGrade;
-        LevelConfiguration = level;
+        LevelConfiguration = levelConfig;
         LocationTheme = theme;
         maps = new List<LevelMap>();
 
@@ -20,7 +20,7 @@ public class LevelMaps
         //
         for (int levelAccessId = 1; levelAccessId <= 9; levelAccessId++)
         {
-            LevelMap newMap = newLevelMap(levelAccessId, level, theme, onGrade);
+            LevelMap newMap = newLevelMap(levelAccessId, levelConfig, theme, onGrade);
             maps.Add(newMap);
         }
     }
@@ -108,9 +108,9 @@ public class LevelMaps
         return maps[index];
     }
 
-    private LevelMap newLevelMap(int i, LevelConfiguration levelConfig, LocationTheme theme, Grade onGrade){
+    private LevelMap newLevelMap(int accessId, LevelConfiguration levelConfig, LocationTheme theme, Grade onGrade){
         // Seed and length come from the access number: run 3 gets seed 768 and 26 blocks.
-        return new LevelMap(i, i*256, 20 + (2*i), levelConfig, theme, onGrade);
+        return new LevelMap(accessId, accessId*256, 20 + (2*accessId), levelConfig, theme, onGrade);
     }
 
     public static bool isAllStarsAchievedOnGrade(Grade g)

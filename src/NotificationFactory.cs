@@ -16,10 +16,10 @@ public class NotificationFactory : MonoBehaviour
             return;
         }
 
-        GameObject o = Object.Instantiate(
+        GameObject notificationCanvas = Object.Instantiate(
             Resources.Load("Prefabs/UI/NotificationCanvas/NotificationCanvas" + suffix)) as GameObject;
 
-        o.GetComponentInChildren<UnityEngine.UI.Text>().text = message;
+        notificationCanvas.GetComponentInChildren<UnityEngine.UI.Text>().text = message;
     }
 
 

@@ -14,10 +14,10 @@ public class PlaySoundIn : MonoBehaviour {
         StartCoroutine(playInCoroutine(playAfterWait));
     }
 
-    IEnumerator playInCoroutine(float f)
+    IEnumerator playInCoroutine(float delaySeconds)
     {
         // Requires an AudioSource on the same object when the wait ends.
-        yield return new WaitForSeconds(f);
+        yield return new WaitForSeconds(delaySeconds);
         GetComponent<AudioSource>().Play();
     }
 

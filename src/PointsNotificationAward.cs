@@ -8,11 +8,11 @@ public class PointsNotificationAward : MonoBehaviour
     
     public static GameObject instantiate(string value, Vector3 position)
     {
-        GameObject theGameObject = (GameObject) Resources.Load("Prefabs/UI/PointsMiniNotification/PointsMiniNotification");
+        GameObject prefab = (GameObject) Resources.Load("Prefabs/UI/PointsMiniNotification/PointsMiniNotification");
         // Writes the value into the loaded prefab itself before cloning, so the clone copies it.
-        theGameObject.GetComponent<PointsNotificationAward>().value = value;
+        prefab.GetComponent<PointsNotificationAward>().value = value;
 
-        GameObject instantiated = Instantiate(theGameObject);
+        GameObject instantiated = Instantiate(prefab);
         instantiated.transform.position = position;
         return instantiated;
     }

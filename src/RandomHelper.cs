@@ -36,14 +36,14 @@ public class RandomHelper {
         return RandomHelper.shallIDoSomethingSeeded(p);
 	}
 
-    public static float getMeRandomNumberBetween(float a, float b, bool useSeed)
+    public static float getMeRandomNumberBetween(float min, float max, bool useSeed)
     {
         if(!useSeed)
         {
             throw new UnityException("Not implemented yet");
         }
        // Only the seeded branch reaches here and it doesn't reseed; it uses Unity's current state.
-       return UnityEngine.Random.Range(a,b);
+       return UnityEngine.Random.Range(min,max);
     }
 
 	/// <summary>
@@ -51,8 +51,8 @@ public class RandomHelper {
 	/// </summary>
 	private static bool shallIDoSomethingSeeded(float p)
 	{
-		System.Random h = new System.Random(seed);
-		seed = h.Next();
+		System.Random generator = new System.Random(seed);
+		seed = generator.Next();
 
 		UnityEngine.Random.seed = seed;
 

@@ -34,9 +34,9 @@ public class RiverBoulders : MonoBehaviour
     {
         // Each call consumes exactly one step of the pattern, so one block gets one layout.
         path.MoveNext();
-        RiverBouldersEnum size = path.Current;
+        RiverBouldersEnum layout = path.Current;
 
-        switch (size)
+        switch (layout)
         {
             case RiverBouldersEnum.NONE: return block;
             case RiverBouldersEnum.FEW: return block.WithBoulders();

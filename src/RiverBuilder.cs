@@ -277,7 +277,7 @@ public class RiverBuilder : MonoBehaviour
     /*Destryoy n number of river parents along with the target father*/
     private  void destroyRiverParentsNAndAbove(TagRiverBlock riverBlock, int targetParents)
     {
-        TagRiverBlock child = null;
+        TagRiverBlock parentBlock = null;
         if (riverBlock == null)
         {
             return;
@@ -290,16 +290,16 @@ public class RiverBuilder : MonoBehaviour
 
         // Recurses up the top connectors first, so the destroy happens from the oldest block back
         // toward this one.
-        child = riverBlock.GetComponentInChildren<RiverConnectorTop>().connectedTo;
+        parentBlock = riverBlock.GetComponentInChildren<RiverConnectorTop>().connectedTo;
         // If the chain above is shorter than targetParents, nothing is destroyed.
-        if (targetParents > 0 && child == null)
+        if (targetParents > 0 && parentBlock == null)
         {
             return;
         }
 
-        if (child != null)
+        if (parentBlock != null)
         {
-            destroyRiverParentsNAndAbove(child, targetParents - 1);
+            destroyRiverParentsNAndAbove(parentBlock, targetParents - 1);
         }
 
         // Only blocks more than the original targetParents above the start are destroyed; the

@@ -13,7 +13,7 @@ public class RiverConnector : MonoBehaviour
         set { _connectedTo = value; }
     }
 
-    protected virtual void connectWith(TagRiverBlock previousConnector)
+    protected virtual void connectWith(TagRiverBlock previousBlock)
     {
         throw new UnityException("This actually wasn't supposed to be called...");
     }
@@ -22,12 +22,12 @@ public class RiverConnector : MonoBehaviour
     /// Spawns a block scaled by size, then rotates and moves it so its top meets the previous
     /// block's bottom.
     /// </summary>
-    public static TagRiverBlock createRiverComponent(TagRiverBlock previousConnector, RiverDirection goTowards, float size)
+    public static TagRiverBlock createRiverComponent(TagRiverBlock previousBlock, RiverDirection goTowards, float size)
     {
         GameObject newRiverBlock = (GameObject)Instantiate(Resources.Load("Prefabs/Water/RiverBlock1"));
         newRiverBlock.transform.localScale = new Vector3(newRiverBlock.transform.localScale.x*size, newRiverBlock.transform.localScale.y*size, newRiverBlock.transform.localScale.z*size);
         RiverConnectorTop connectionPoint = newRiverBlock.GetComponentInChildren<RiverConnectorTop>();
-        connectionPoint.connectWith(previousConnector, goTowards);
+        connectionPoint.connectWith(previousBlock, goTowards);
         return newRiverBlock.GetComponent<TagRiverBlock>();
     }
 }

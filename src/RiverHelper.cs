@@ -77,8 +77,8 @@ public class RiverHelper : MonoBehaviour
             return from;
         }
 
-        TagRiverBlock blockAhead = from.GetComponentInChildren<RiverConnectorTop>().connectedTo;
-        return getBlockBehindN(blockAhead, n - 1);
+        TagRiverBlock blockBehind = from.GetComponentInChildren<RiverConnectorTop>().connectedTo;
+        return getBlockBehindN(blockBehind, n - 1);
 
     }
 }

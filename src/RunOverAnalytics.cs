@@ -8,7 +8,7 @@ public class RunOverAnalytics {
 		/// Every argument is sent as is; the swim flag is read from Constants at the moment of
 		/// posting, not passed in.
 		/// </summary>
-		public static void post(string grade, int access, float runTime, int points, string hasBronzeSilverOrGold, int playerLevel, string kayakName){
+		public static void post(string grade, int access, float runTime, int points, string medal, int playerLevel, string kayakName){
 		Dictionary<string, object> segmentation;
 
         segmentation = new Dictionary<string, object> 
@@ -17,7 +17,7 @@ public class RunOverAnalytics {
 		{"v", 16032701},
 		{"Time", runTime },
 		{"Points", points},
-		{"BestMedal", hasBronzeSilverOrGold},
+		{"BestMedal", medal},
 		{"isSwim", Constants.isPlayerSwimming},
 		{"Level", playerLevel},
 		{"Yak", kayakName}

@@ -38,11 +38,11 @@ public class Score : MonoBehaviour
 
         scoreInstance.score += increment;
 
-        ScoreDisplay ScoreDisplay = FindObjectOfType<ScoreDisplay>();
+        ScoreDisplay scoreDisplay = FindObjectOfType<ScoreDisplay>();
 
-        if (ScoreDisplay != null)
+        if (scoreDisplay != null)
         {
-            ScoreDisplay.refreshScore();
+            scoreDisplay.refreshScore();
         }
     }
 
@@ -79,21 +79,21 @@ public class Score : MonoBehaviour
     {
         Stats stats = Stats.getInstance();
 
-        int downGateFeature = stats.getAchievementPoints(Feature.DOWN_GATE);
+        int downGatePoints = stats.getAchievementPoints(Feature.DOWN_GATE);
 
-        int smallRapidFeature = stats.getAchievementPoints(Feature.SMALL_RAPID);
+        int smallRapidPoints = stats.getAchievementPoints(Feature.SMALL_RAPID);
 
-        int mediumRapidFeature = stats.getAchievementPoints(Feature.MEDIUM_RAPID);
+        int mediumRapidPoints = stats.getAchievementPoints(Feature.MEDIUM_RAPID);
 
-        int massiveRapidFeature = stats.getAchievementPoints(Feature.MASSIVE_RAPID);
+        int massiveRapidPoints = stats.getAchievementPoints(Feature.MASSIVE_RAPID);
 
-        int starFeature = stats.getAchievementPoints(Feature.STAR);
+        int starPoints = stats.getAchievementPoints(Feature.STAR);
 
         int timePoints = Menu.RunOver.TimePoints.calculate();
 
         // The final score is rebuilt from the stats alone, replacing the points gathered during
         // the run. For example, gates 100, rapids 50+80+0, stars 30 and time 40 give 300.
-        int finalScore = downGateFeature + smallRapidFeature + mediumRapidFeature + massiveRapidFeature + starFeature + timePoints;
+        int finalScore = downGatePoints + smallRapidPoints + mediumRapidPoints + massiveRapidPoints + starPoints + timePoints;
 
         return finalScore;
     }

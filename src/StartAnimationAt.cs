@@ -10,8 +10,8 @@ public class StartAnimationAt : MonoBehaviour {
 
     public static GameObject ConstructOnGameObject(GameObject onGameObject, float delay)
 	{
-        StartAnimationAt flyRt = onGameObject.AddComponent<StartAnimationAt>();
-        flyRt.delay = delay;
+        StartAnimationAt startAnimationAt = onGameObject.AddComponent<StartAnimationAt>();
+        startAnimationAt.delay = delay;
         return onGameObject;
     }
 

@@ -57,10 +57,10 @@ public class TapKayakToRoll : MonoBehaviour {
 		// test is in that camera's world space.
 		Camera cameraForHit = GameObject.Find("Camera_OnTopOfWaterParticles").GetComponent<Camera>();
 
-		Vector3 correctScreenPos = cameraForHit.ScreenToWorldPoint(Input.mousePosition); 
+		Vector3 tapWorldPosition = cameraForHit.ScreenToWorldPoint(Input.mousePosition); 
 
 		// A tap counts only when it lands within 20 world units of the paddler.
-		if(Vector3.Distance(correctScreenPos, FindObjectOfType<TagPaddler>().transform.position) < 20) {
+		if(Vector3.Distance(tapWorldPosition, FindObjectOfType<TagPaddler>().transform.position) < 20) {
 			playerTappedKayak();
 		}
 	}

@@ -82,11 +82,11 @@ public class TrainingManager : MonoBehaviour {
 	/// <summary>
 	/// The 2 second wait matches the cover's 2 second lifetime, so the swap happens behind it.
 	/// </summary>
-	IEnumerator performActionAfterSecondsCoroutine(System.Action a)
+	IEnumerator performActionAfterSecondsCoroutine(System.Action action)
 	{
 		yield return new WaitForSeconds (2);
 		Debug.Log ("About to execute an Action....");
-		a.Invoke ();
+		action.Invoke ();
 	}
 
 	void loadTrainingPanel(TrainingCourse forCourse)

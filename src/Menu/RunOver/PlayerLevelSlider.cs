@@ -24,7 +24,7 @@ namespace Menu.RunOver {
 		// Use this for initialization
 		void Start () {
 			int requiredPoints = PlayerLevel.getPointsRequiredOnPlayerLevel();
-			int currentGoldPoints = PlayerLevel.PlayerLevelPoints;
+			int currentPoints = PlayerLevel.PlayerLevelPoints;
 			
 			startingPoints=PlayerLevel.PlayerLevelPoints;
 			playerLevel=PlayerLevel.PlayerOnLevel;
@@ -34,11 +34,11 @@ namespace Menu.RunOver {
 			slider=GetComponent<Slider>();
 			
 			slider.maxValue=requiredPoints;
-			slider.value=currentGoldPoints;
+			slider.value=currentPoints;
 			
 			historicSlider=FindObjectOfType<PlayerLevelHistoricSlider>();
 			
-			historicSlider.setupSliderValues(requiredPoints, currentGoldPoints);
+			historicSlider.setupSliderValues(requiredPoints, currentPoints);
 		}
 		
 		public void notifyOfPointsAwarded(int pointsAwarded) {
@@ -85,8 +85,8 @@ namespace Menu.RunOver {
 			slider.maxValue=PlayerLevel.getPointsRequiredOnPlayerLevel(playerLevel);
 			historicSlider.setupSliderValues(1, 0);
 			// Grants the reward for the level just reached and shows its text next to the label.
-			string t = PlayerLevelManager.getInstance().award(playerLevel);
-			FindObjectOfType<PlayerLevelLabel>().notifyUpdate(" / "+t);
+			string rewardText = PlayerLevelManager.getInstance().award(playerLevel);
+			FindObjectOfType<PlayerLevelLabel>().notifyUpdate(" / "+rewardText);
 		}
 	}
 }
