@@ -121,12 +121,10 @@ public class Challenge : MonoBehaviour, IChallenge
 		/// </summary>
 		public string ToString()
 		{
-				string toString = "Challenge: " + Objective.ToString() +
+				return "Challenge: " + Objective.ToString() +
 						" Target: " + Target +
 						" Achieved: " + Succeeded + 
 						" HasPlayerBeenRewarded: " + PlayerRewarded;
-		
-				return toString;
 		}
 
 		public string remainingUntilAchievedToString()
@@ -144,7 +142,7 @@ public class Challenge : MonoBehaviour, IChallenge
 				}
 				else
 				{
-						output = string.Empty + remainingUntilComplete + " " + FeatureList.ToString(Objective) + " remaining";
+						output = remainingUntilComplete + " " + FeatureList.ToString(Objective) + " remaining";
 				}
 
 				return output;

@@ -68,8 +68,7 @@ public class ChallengeBuilder
 				ChallengeBlob challengeBlob = getRandomChallengeBlob();
 				RewardBlob rewardBlob = getRandomRewardBlob();
 
-				Challenge challenge = Challenge.initialize(challengeBlob, rewardBlob);
-				return challenge;
+				return Challenge.initialize(challengeBlob, rewardBlob);
 		}
 
 		public ChallengeBlob getRandomChallengeBlob()

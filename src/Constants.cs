@@ -106,8 +106,8 @@ public static class Constants
     
     public static int ScoreMultiplier
     {
-		// Rounds the multiplier up to a whole number, so 1.2 becomes 2.
-		get { return Mathf.CeilToInt((float)Level.getInstance().getScoreMultiplier()); }
+		// The grade's multiplier is already whole, so rounding it up keeps it as it is.
+		get { return Mathf.CeilToInt(Level.getInstance().getScoreMultiplier()); }
     }
 
     public static bool BezierCameraEnabled
@@ -122,7 +122,7 @@ public static class Constants
             int camFollowMode = PlayerPrefs.GetInt("bezierCameraEnabled");
 
             // Only a stored 1 counts as enabled; any other value reads as disabled.
-            return camFollowMode == 1 ? true : false;
+            return camFollowMode == 1;
         }
         set
         {

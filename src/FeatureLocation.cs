@@ -25,7 +25,6 @@ public class FeatureLocation
 
 		public static FeatureLocation Create(Feature feature, float x, float y)
 		{
-				FeatureLocation featureLoc = new FeatureLocation(feature, x, y);
-				return featureLoc;
+				return new FeatureLocation(feature, x, y);
 		}
 }

@@ -151,9 +151,7 @@ public class GhostLoadSaveManager : MonoBehaviour
         // Runs the version wipe first, so a ghost from an older stamp reads as absent.
         removeOldSaves();
 
-        bool hasGhost = PlayerPrefs.HasKey(Level.getLoadSaveGhostLevelName());
-
-        return hasGhost;
+        return PlayerPrefs.HasKey(Level.getLoadSaveGhostLevelName());
     }
 
     public static float getTimeFor(string key)

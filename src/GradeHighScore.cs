@@ -54,7 +54,6 @@ public class GradeHighScore : MonoBehaviour {
         int score = getHighScore(forGrade);
         // "N0" adds group separators and drops decimals, e.g. 12500 shows as "12,500" in an
         // English culture.
-        string formattedString = score.ToString("N0");
-        return formattedString;
+        return score.ToString("N0");
     }
 }

@@ -70,12 +70,12 @@ public class Kayak
         Debug.Log("Kayak Type: " + type.ToString());
         switch(type)
         {
-            case global::KayakType.DissStick_SuperBad: return SuperBad;
-            case global::KayakType.One_Waka: return OneBall;
-            case global::KayakType.OtherStick: return OtherBad;
-            case global::KayakType.Two_Waka: return TwoBall;
-            case global::KayakType.VeryMad: return ReallyBad;
-            case global::KayakType.Three_waka: return ThreeBall;
+            case KayakType.DissStick_SuperBad: return SuperBad;
+            case KayakType.One_Waka: return OneBall;
+            case KayakType.OtherStick: return OtherBad;
+            case KayakType.Two_Waka: return TwoBall;
+            case KayakType.VeryMad: return ReallyBad;
+            case KayakType.Three_waka: return ThreeBall;
             default:
                 return null;
         }
@@ -87,7 +87,7 @@ public class Kayak
         {
             return new Kayak(
                 Id: 1,
-                type: global::KayakType.DissStick_SuperBad,
+                type: KayakType.DissStick_SuperBad,
                 friendlyName: "Mad",
                 speed: 1f,
                 turningAbility:  2f,
@@ -105,7 +105,7 @@ public class Kayak
         {
             return new Kayak(
                 Id: 2,
-                type: global::KayakType.One_Waka,
+                type: KayakType.One_Waka,
                 friendlyName: "Mangaho Falls",
                 speed: 1.1f,
                 turningAbility: 1.7f,
@@ -123,7 +123,7 @@ public class Kayak
         {
             return new Kayak(
                 Id: 3,
-                type: global::KayakType.OtherStick,
+                type: KayakType.OtherStick,
                 friendlyName: "Super Mad",
                 speed: 0.9f,
                 turningAbility: 2.2f,
@@ -141,7 +141,7 @@ public class Kayak
         {
             return new Kayak(
                 Id: 4,
-                type: global::KayakType.Two_Waka,
+                type: KayakType.Two_Waka,
                 friendlyName: "Kaituna Spin",
                 speed: 1.2f,
                 turningAbility: 1.5f,
@@ -159,7 +159,7 @@ public class Kayak
         {
             return new Kayak(
                 Id: 5,
-                type: global::KayakType.VeryMad,
+                type: KayakType.VeryMad,
                 friendlyName: "Really Mad",
                 speed: 0.8f,
                 turningAbility: 2.5f,
@@ -177,7 +177,7 @@ public class Kayak
         {
             return new Kayak(
                 Id: 6,
-                type: global::KayakType.Three_waka,
+                type: KayakType.Three_waka,
                 friendlyName: "Tangariro Swimmer",
                 speed: 1.33f,
                 turningAbility: 1.1f,
@@ -265,7 +265,6 @@ public class Kayak
     /// </summary>
     public string ToString()
     {
-        var returnVal = "Speed: " + Speed + "\n\nTurning: " + Agility + "\n\n" + Description;
-        return returnVal;
+        return "Speed: " + Speed + "\n\nTurning: " + Agility + "\n\n" + Description;
     }
 }

@@ -9,7 +9,6 @@ public class KayakDescriptionTextField : MonoBehaviour
 
     public void setText(string message)
     {
-        Text kd = GetComponent<Text>();
-        kd.text = message;
+        GetComponent<Text>().text = message;
     }
 }

@@ -9,7 +9,6 @@ public class KayakNameTextField : MonoBehaviour
     /// </summary>
     public void setText(string message)
     {
-        Text kd = GetComponent<Text>();
-        kd.text = message;
+        GetComponent<Text>().text = message;
     }
 }

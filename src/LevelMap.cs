@@ -429,8 +429,7 @@ public class LevelMap {
 
     private string getMapName()
     {
-        string formattedName = getRiverGradeName() + " - Access " + AccessId;
-        return formattedName;
+        return getRiverGradeName() + " - Access " + AccessId;
     }
 
     private string getRiverGradeName()

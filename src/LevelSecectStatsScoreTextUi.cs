@@ -7,7 +7,6 @@ public class LevelSecectStatsScoreTextUi : MonoBehaviour {
 	/// Reads the value once at Start, so later changes are not shown.
 	/// </summary>
 	void Start () {
-        string score = "Highest Score: " + SaveLoadManager.highScore;
-        GetComponent<Text>().text = score;
+        GetComponent<Text>().text = "Highest Score: " + SaveLoadManager.highScore;
 	}
 }

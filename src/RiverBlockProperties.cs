@@ -22,8 +22,7 @@ public class RiverBlockProperties {
     }
 
     public RiverBlockProperties DisplayMessage(string message, InGameMessagePosition position) {
-        var inGameMessageContent = new InGameMessageContent(message, position);
-        InGameMessage = inGameMessageContent;
+        InGameMessage = new InGameMessageContent(message, position);
         return this;
     }
 

@@ -9,9 +9,7 @@ public class RunOverAnalytics {
 		/// posting, not passed in.
 		/// </summary>
 		public static void post(string grade, int access, float runTime, int points, string medal, int playerLevel, string kayakName){
-		Dictionary<string, object> segmentation;
-
-        segmentation = new Dictionary<string, object> 
+		Dictionary<string, object> segmentation = new Dictionary<string, object> 
         { {"Grade", grade },
 		{"Access", access},
 		{"v", 16032701},

@@ -3,7 +3,6 @@ using UnityEngine;
 public class RunOverMenuTitle : MonoTextUi {
 	void Start() {
 		// Example: access 3 gives "ACCESS 3 COMPLETE".
-		string text = "ACCESS "+Level.LevelMap.AccessId + " COMPLETE";
-		value=text;
+		value="ACCESS "+Level.LevelMap.AccessId + " COMPLETE";
 	}
 }

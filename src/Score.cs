@@ -64,9 +64,7 @@ public class Score : MonoBehaviour
     {
         // When no Score exists in the scene, a new GameObject carrying one is created, so callers
         // never get null.
-        Score scoreInstance = FindObjectOfType<Score>() ?? new GameObject().AddComponent<Score>().GetComponent<Score>();
-
-        return scoreInstance;
+        return FindObjectOfType<Score>() ?? new GameObject().AddComponent<Score>().GetComponent<Score>();
     }
     
     public void runFinished()

@@ -23,8 +23,7 @@ public class TapKayakToRoll : MonoBehaviour {
 		g.transform.SetParent(parent.transform);
 		g.transform.localPosition = Vector3.zero;
 		g.transform.localScale = Vector3.one;
-		TapKayakToRoll tapToRoll = g.GetComponent<TapKayakToRoll>();
-		return tapToRoll;
+		return g.GetComponent<TapKayakToRoll>();
 	}
 
 	public void destroy(){

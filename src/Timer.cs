@@ -53,8 +53,7 @@ public class Timer : MonoBehaviour
 
     private string getTimeToDisplay()
     {
-        string seconds = formatString(RunTime);
-        return seconds;
+        return formatString(RunTime);
     }
 
     /// <summary>
@@ -66,11 +65,11 @@ public class Timer : MonoBehaviour
         string str = string.Empty;
         if (time >= 60)
         {
-            str = string.Format("{0:00}:{1:00}.{2:00}", (int)(time / 60), (int)(time % 60), (int)(((int)(time * 100)) % 100));
+            str = string.Format("{0:00}:{1:00}.{2:00}", (int)(time / 60), (int)(time % 60), (int)(time * 100) % 100);
         }
         else
         {
-            str = string.Format("{0:00}.{1:00}", (int)(time % 60), (int)(((int)(time * 100)) % 100));
+            str = string.Format("{0:00}.{1:00}", (int)(time % 60), (int)(time * 100) % 100);
         }
         return str;
     }

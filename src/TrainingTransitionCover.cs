@@ -5,7 +5,7 @@ public class TrainingTransitionCover : MonoBehaviour {
 	public static void instantiate()
 	{
 		// Loads the cover overlay prefab; it removes itself after 2 seconds.
-		GameObject newball = (GameObject) Instantiate (Resources.Load ("Prefabs/Training/TransitionCoverCanvas"));
+		Instantiate (Resources.Load ("Prefabs/Training/TransitionCoverCanvas"));
 	}
 
     void Start()

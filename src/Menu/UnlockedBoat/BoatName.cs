@@ -4,8 +4,7 @@ namespace Menu.UnlockedBoat {
 	public class BoatName : MonoTextUi {
 		void Start() {
 			// Shows the display name of the boat unlocked in this run.
-			string name = Kayak.getKayak(UnlockedBoatManager.kayakUnlocked).FriendlyName;
-			value=name;
+			value=Kayak.getKayak(UnlockedBoatManager.kayakUnlocked).FriendlyName;
 		}
 	}
 }

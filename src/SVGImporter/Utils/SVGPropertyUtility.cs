@@ -10,7 +10,7 @@ namespace SVGImporter.Utils
 		/// </summary>
 		public static bool SetColor(ref Color currentValue, Color newValue)
 		{                               	
-			if (currentValue.r == (double) newValue.r && currentValue.g == (double) newValue.g && (currentValue.b == (double) newValue.b && currentValue.a == (double) newValue.a))
+			if (currentValue.r == newValue.r && currentValue.g == newValue.g && currentValue.b == newValue.b && currentValue.a == newValue.a)
 				return false;
 			
 			currentValue = newValue;
@@ -31,7 +31,7 @@ namespace SVGImporter.Utils
 		/// </summary>
 		public static bool SetClass<T>(ref T currentValue, T newValue) where T : class
 		{
-			if ((currentValue == null && (object) newValue == null) || currentValue != null && currentValue.Equals(newValue))
+			if ((currentValue == null && newValue == null) || currentValue != null && currentValue.Equals(newValue))
 				return false;
 			
 			currentValue = newValue;

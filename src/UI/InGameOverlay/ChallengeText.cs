@@ -16,8 +16,7 @@ namespace UI.InGameOverlay {
 
 		public void updateText () {
             // Only the first challenge is shown.
-            string thing = ChallengeManager.getInstance().challenges[0].remainingUntilAchievedToString();
-            GetComponent<Text>().text = thing;
+            GetComponent<Text>().text = ChallengeManager.getInstance().challenges[0].remainingUntilAchievedToString();
 		}
 		
 	}
