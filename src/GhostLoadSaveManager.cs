@@ -12,7 +12,7 @@ public class GhostLoadSaveManager : MonoBehaviour
     /// </summary>
     const string appSaveKey = "SavedGhostsList";
     /// <summary>
-    /// Stored version stamp; any value other than 16032701 makes removeOldSaves delete every listed
+    /// Stored version stamp; any value other than Constants.AppVersion makes removeOldSaves delete every listed
     /// ghost.
     /// </summary>
     const string saveAppVersionKey = "SaveAppVersion";
@@ -33,7 +33,7 @@ public class GhostLoadSaveManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reading this writes 16032701 when the key is absent, so a fresh install never triggers the
+    /// Reading this writes Constants.AppVersion when the key is absent, so a fresh install never triggers the
     /// wipe.
     /// </summary>
     private static int AppVersion
@@ -42,7 +42,7 @@ public class GhostLoadSaveManager : MonoBehaviour
         {
             if (!PlayerPrefs.HasKey(saveAppVersionKey))
             {
-                PlayerPrefs.SetInt(saveAppVersionKey, 16032701);
+                PlayerPrefs.SetInt(saveAppVersionKey, Constants.AppVersion);
             }
             return PlayerPrefs.GetInt(saveAppVersionKey);
         }
@@ -59,7 +59,7 @@ public class GhostLoadSaveManager : MonoBehaviour
     public static void addSaveFileNameToList(string name)
     {
         removeOldSaves();  
-        AppVersion = 16032701; // after remove old saves.
+        AppVersion = Constants.AppVersion; // after remove old saves.
 
         // The check is a substring match, so a name contained in a longer listed name counts as
         // present and is not appended.
@@ -83,7 +83,7 @@ public class GhostLoadSaveManager : MonoBehaviour
     private static void removeOldSaves()
     {
         // Current-version stamp means nothing to delete.
-        if (AppVersion == 16032701) 
+        if (AppVersion == Constants.AppVersion) 
             return; // don't worry, we're all good!
 
         // Otherwise, delete all ghosts.

@@ -13,7 +13,7 @@ public class LevelAnalytics : MonoBehaviour {
 		int access = level.access;
 		// This version number must match the one sent in RunOverAnalytics so start and end events
 		// can be paired.
-		int version = 16032701;
+		int version = Constants.AppVersion;
 
 		segmentation = new Dictionary<string, object> 
 		{ {"Grade", grade }, {"Access", level.access }, {"Version", version} };

@@ -81,7 +81,7 @@ public class LevelConfiguration {
 	/// </summary>
 	public static LevelConfiguration Grade1{
 		get{
-			return new LevelConfiguration("conf1", 5.0f,
+			return new LevelConfiguration("conf1", basicWaterSpeed,
 				new FeatureProbabilityDensity(Feature.BOULDER, 0.05f, 2),
 				new FeatureProbabilityDensity(Feature.SMALL_RAPID, 0.2f,1),
 				new FeatureProbabilityDensity(Feature.MEDIUM_RAPID, 0.03f),

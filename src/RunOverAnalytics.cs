@@ -12,7 +12,7 @@ public class RunOverAnalytics {
 		Dictionary<string, object> segmentation = new Dictionary<string, object> 
         { {"Grade", grade },
 		{"Access", access},
-		{"v", 16032701},
+		{"v", Constants.AppVersion},
 		{"Time", runTime },
 		{"Points", points},
 		{"BestMedal", medal},
