@@ -7,10 +7,9 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 12 to 15 and 19 to 21: kayaks, player stats, settings, sound, in-game messages, world
-/// effects and maintenance.
+/// Kayaks, player stats, settings, sound, in-game messages, world effects and maintenance.
 /// </summary>
-public class Jobs12To21Tests : EngineTest
+public class BoatsStatsSettingsSoundAndWorldTests : EngineTest
 {
     static T Child<T>(Component parent, string name = null) where T : Component
     {
@@ -46,7 +45,7 @@ public class Jobs12To21Tests : EngineTest
     // ---- 12. Kayaks ----
 
     [Fact]
-    public void Job12_ChoosingABoatPutsItInUseAndDescribesIt()
+    public void ChoosingABoatPutsItInUseAndDescribesIt()
     {
         var name = Add<KayakNameTextField>(Make<Text>());
         var description = Add<KayakDescriptionTextField>(Make<Text>());
@@ -123,7 +122,7 @@ public class Jobs12To21Tests : EngineTest
     // ---- 13. Player stats ----
 
     [Fact]
-    public void Job13_StatsScreensShowTheSavedRecords()
+    public void StatsScreensShowTheSavedRecords()
     {
         Stats stats = Stats.getInstance();
         stats.AllTimePoints = 12345;
@@ -187,7 +186,7 @@ public class Jobs12To21Tests : EngineTest
     // ---- 14. Settings ----
 
     [Fact]
-    public void Job14_SettingsDefaultPersistAndSwitchAtOnce()
+    public void SettingsDefaultPersistAndSwitchAtOnce()
     {
         Assert.True(Constants.Music && Constants.Sfx && Constants.Vibrate && Constants.ShowGhost && Constants.BezierCameraEnabled);
         Assert.False(Constants.PerformanceIssues);
@@ -244,7 +243,7 @@ public class Jobs12To21Tests : EngineTest
     // ---- 15. Music and sound ----
 
     [Fact]
-    public void Job15_TheMoodsTracksPlayAndFadeIntoTheNextMood()
+    public void TheMoodsTracksPlayAndFadeIntoTheNextMood()
     {
         Make<MusicStyleJukeboxController>().Music = GAME_MUSIC_MOOD.THEME;
         Frames(2);
@@ -371,7 +370,7 @@ public class Jobs12To21Tests : EngineTest
     // ---- 19. In-game messages ----
 
     [Fact]
-    public void Job19_MessagesShowOneAtATimeAndTheNextWhenTheLastLeaves()
+    public void MessagesShowOneAtATimeAndTheNextWhenTheLastLeaves()
     {
         Make<TagInGameUiOverlay>();
         InGameMessageManager manager = InGameMessageManager.getInstance();
@@ -412,7 +411,7 @@ public class Jobs12To21Tests : EngineTest
     }
 
     [Fact]
-    public void Job20_LightningFlashesTheSkyWhiteAndBack()
+    public void LightningFlashesTheSkyWhiteAndBack()
     {
         Camera cam = MainCamera();
         cam.backgroundColor = LocationTheme.L4.backgroundColor;
@@ -547,7 +546,7 @@ public class Jobs12To21Tests : EngineTest
     // ---- 21. Maintenance ----
 
     [Fact]
-    public void Job21_TheBackKeyLoadsItsScreen()
+    public void TheBackKeyLoadsItsScreen()
     {
         var loaded = new System.Collections.Generic.List<string>();
         OnScene("NewSelectLevel", () => loaded.Add("NewSelectLevel"));

@@ -10,10 +10,10 @@ using SVGImporter;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 to 8, all in the River01 scene: the river of a run, paddling, capsize / roll up / swim,
+/// All in the River01 scene: the river of a run, paddling, capsize / roll up / swim,
 /// scoring during a run, the run clock and the ghost.
 /// </summary>
-public class Jobs04To08Tests : EngineTest
+public class RiverRunTests : EngineTest
 {
     // ---- the River01 scene: only the components the scripts look up ----
 
@@ -112,10 +112,10 @@ public class Jobs04To08Tests : EngineTest
         return text.ToString();
     }
 
-    // ---- Job 4: the river of a run ----
+    // ---- the river of a run ----
 
     [Fact]
-    public void Job4_RiverOfARunIsTheSameForTheLevelSeedAndStopsAtTheBlockPrefab()
+    public void RiverOfARunIsTheSameForTheLevelSeedAndStopsAtTheBlockPrefab()
     {
         string errors = StartRun(Grade.TWO, 3);
 
@@ -226,10 +226,10 @@ public class Jobs04To08Tests : EngineTest
         Assert.True(FeatureList.allFeatures().All(f => Level.getInstance().levelConfiguration.getFeature(f) != null));
     }
 
-    // ---- Job 5: paddle the kayak ----
+    // ---- paddle the kayak ----
 
     [Fact]
-    public void Job5_PaddleButtonsDriveTheKayak()
+    public void PaddleButtonsDriveTheKayak()
     {
         StartRun(Grade.ONE, 2);
         Rigidbody2D body = Kayaker.GetComponent<Rigidbody2D>();
@@ -283,10 +283,10 @@ public class Jobs04To08Tests : EngineTest
         Assert.Equal(standard.turn * 1.7f / 2f * 5f / 4f, trained.turn, 2);
     }
 
-    // ---- Job 6: capsize, roll up, swim ----
+    // ---- capsize, roll up, swim ----
 
     [Fact]
-    public void Job6_SlowImpactCapsizesTheKayakUpToTheTapToRollMarker()
+    public void SlowImpactCapsizesTheKayakUpToTheTapToRollMarker()
     {
         StartRun(Grade.ONE, 2);
         string errors = Errors(() => Kayaker.SendMessage("OnCollisionEnter2D", new Collision2D()));
@@ -380,10 +380,10 @@ public class Jobs04To08Tests : EngineTest
         Assert.Contains("RunOverMenu.instantiate", errors);
     }
 
-    // ---- Job 7: score during a run ----
+    // ---- score during a run ----
 
     [Fact]
-    public void Job7_StarScoresWhileTheTimerRunsUpToThePointsPopUp()
+    public void StarScoresWhileTheTimerRunsUpToThePointsPopUp()
     {
         StartRun(Grade.TWO, 3);
         Collider2D kayak = Kayaker.GetComponent<Collider2D>();
@@ -499,7 +499,7 @@ public class Jobs04To08Tests : EngineTest
         Assert.IsType<ArgumentException>(Hits(1, 0.1f));
     }
 
-    // ---- Job 8: run clock and ghost ----
+    // ---- run clock and ghost ----
 
     private static void Finish()
     {
@@ -508,7 +508,7 @@ public class Jobs04To08Tests : EngineTest
     }
 
     [Fact]
-    public void Job8_FastestRunIsSavedAsTheGhostOfTheLevelAndPlayedBackNextRun()
+    public void FastestRunIsSavedAsTheGhostOfTheLevelAndPlayedBackNextRun()
     {
         StartRun(Grade.ONE, 2);
         Play(1f);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 1: the main menu of the NewIntro scene.
+// The main menu of the NewIntro scene.
 public class MainMenuTests : EngineTest
 {
     public MainMenuTests()
@@ -59,7 +59,7 @@ public class MainMenuTests : EngineTest
     }
 }
 
-// Job 2: the level select of the NewSelectLevel scene. Its panels are prefabs, which are missing:
+// The level select of the NewSelectLevel scene. Its panels are prefabs, which are missing:
 // the stand-in logs the ArgumentException of Instantiate where the game loads one.
 public class LevelSelectTests : EngineTest
 {
@@ -213,7 +213,7 @@ public class LevelSelectTests : EngineTest
     }
 }
 
-// Job 3: choosing a run, its confirm panel, and launching it through ConfirmShortRun to River01.
+// Choosing a run, its confirm panel, and launching it through ConfirmShortRun to River01.
 public class LaunchRunTests : EngineTest
 {
     public LaunchRunTests()
