@@ -66,7 +66,7 @@ public class RiverRunTests : EngineTest
 
     private static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    private static CharacterController Kayaker { get { return Find<CharacterController>(); } }
+    private static CharacterController KayakerInScene { get { return Find<CharacterController>(); } }
 
     private static void Hold<T>(bool down) where T : GoLeftOrRightButton
     {
@@ -139,8 +139,8 @@ public class RiverRunTests : EngineTest
         StartRun(Grade.TWO, 3);
         string river = RiverAhead(40);
         Relaunch();
-        Errors(() => Kayaker.SendMessage("OnCollisionEnter2D", new Collision2D()));
-        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, Kayaker.rolling);
+        Errors(() => KayakerInScene.SendMessage("OnCollisionEnter2D", new Collision2D()));
+        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, KayakerInScene.rolling);
         Assert.Equal(river, RiverAhead(40));
     }
 
@@ -232,8 +232,8 @@ public class RiverRunTests : EngineTest
     public void PaddleButtonsDriveTheKayak()
     {
         StartRun(Grade.ONE, 2);
-        Rigidbody2D body = Kayaker.GetComponent<Rigidbody2D>();
-        Animator paddler = Kayaker.GetComponent<Animator>();
+        Rigidbody2D body = KayakerInScene.GetComponent<Rigidbody2D>();
+        Animator paddler = KayakerInScene.GetComponent<Animator>();
         Assert.False(Timer.HasRunStarted);
 
         Hold<GoLeftButton>(true); Hold<GoRightButton>(true);
@@ -252,7 +252,7 @@ public class RiverRunTests : EngineTest
         Assert.False(paddler.GetBool("PaddlingLeft") || paddler.GetBool("PaddlingRight"));
 
         body.velocity = Vector2.zero; body.angularVelocity = 0f;
-        Kayaker.transform.rotation = Quaternion.identity;
+        KayakerInScene.transform.rotation = Quaternion.identity;
         Hold<GoReverseLeftButton>(true); Hold<GoReverseRightButton>(true);
         Frames(5);
         Assert.True(body.velocity.y > 1f && Mathf.Abs(body.velocity.x) < 0.01f, body.velocity.ToString());
@@ -264,7 +264,7 @@ public class RiverRunTests : EngineTest
         (float push, float turn) Paddle()
         {
             Relaunch();
-            Rigidbody2D body = Kayaker.GetComponent<Rigidbody2D>();
+            Rigidbody2D body = KayakerInScene.GetComponent<Rigidbody2D>();
             Stroke(2);
             float push = -body.velocity.y;
             Hold<GoLeftButton>(true);
@@ -289,31 +289,31 @@ public class RiverRunTests : EngineTest
     public void SlowImpactCapsizesTheKayakUpToTheTapToRollMarker()
     {
         StartRun(Grade.ONE, 2);
-        string errors = Errors(() => Kayaker.SendMessage("OnCollisionEnter2D", new Collision2D()));
+        string errors = Errors(() => KayakerInScene.SendMessage("OnCollisionEnter2D", new Collision2D()));
 
-        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, Kayaker.rolling);
-        Assert.True(Kayaker.GetComponent<Animator>().GetBool("RollingDown"));
+        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, KayakerInScene.rolling);
+        Assert.True(KayakerInScene.GetComponent<Animator>().GetBool("RollingDown"));
         Assert.True(Find<TagKayak>().GetComponent<Animator>().GetBool("RollingDown"));
         Assert.Contains("ArgumentException", errors);
         Assert.Contains("TapKayakToRoll.instantiate", errors);
-        Assert.False(Kayaker.canControl());
+        Assert.False(KayakerInScene.canControl());
     }
 
     [Fact]
     public void FastImpactsAndOtherTriggersDoNotCapsize()
     {
         StartRun(Grade.ONE, 2);
-        Kayaker.GetComponent<Rigidbody2D>().velocity = new Vector2(0, -2.5f);
-        Kayaker.SendMessage("OnCollisionEnter2D", new Collision2D());
-        Kayaker.SendMessage("OnTriggerEnter2D", Make<CircleCollider2D>());
-        Assert.Equal(CharacterController.RollingState.NONE, Kayaker.rolling);
+        KayakerInScene.GetComponent<Rigidbody2D>().velocity = new Vector2(0, -2.5f);
+        KayakerInScene.SendMessage("OnCollisionEnter2D", new Collision2D());
+        KayakerInScene.SendMessage("OnTriggerEnter2D", Make<CircleCollider2D>());
+        Assert.Equal(CharacterController.RollingState.NONE, KayakerInScene.rolling);
 
-        Kayaker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        KayakerInScene.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         var feature = Make<TagUpstreamFeature>();
         var child = Make<CircleCollider2D>();
         child.transform.SetParent(feature.transform);
-        Errors(() => Kayaker.SendMessage("OnTriggerEnter2D", child));
-        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, Kayaker.rolling);
+        Errors(() => KayakerInScene.SendMessage("OnTriggerEnter2D", child));
+        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, KayakerInScene.rolling);
     }
 
     /// <summary>
@@ -322,7 +322,7 @@ public class RiverRunTests : EngineTest
     private static void CapsizeWithMarker()
     {
         Make<TapKayakToRoll>("TapToRoll").transform.SetParent(Find<TagPaddler>().transform);
-        Kayaker.SendMessage("OnCollisionEnter2D", new Collision2D());
+        KayakerInScene.SendMessage("OnCollisionEnter2D", new Collision2D());
         Frames(1);
     }
 
@@ -344,20 +344,20 @@ public class RiverRunTests : EngineTest
         Assert.True(Find<CameraController>().ZoomedIn);
         Assert.False(Find<GoLeftButton>().GetComponent<SVGImage>().enabled);
         Taps(6);
-        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, Kayaker.rolling);
+        Assert.Equal(CharacterController.RollingState.ROLLING_DOWN, KayakerInScene.rolling);
         Taps(6);
-        Assert.Equal(CharacterController.RollingState.NONE, Kayaker.rolling);
-        Assert.False(Kayaker.GetComponent<Animator>().GetBool("RollingDown"));
+        Assert.Equal(CharacterController.RollingState.NONE, KayakerInScene.rolling);
+        Assert.False(KayakerInScene.GetComponent<Animator>().GetBool("RollingDown"));
         Assert.True(Find<GoLeftButton>().GetComponent<SVGImage>().enabled);
         Frames(1);
         Assert.Null(Find<TapKayakToRoll>());
-        Assert.True(Kayaker.canControl());
+        Assert.True(KayakerInScene.canControl());
 
         PlayerStats.getInstance().increaseAttribute(PlayerStatsAttributes.ROLLING_ABILITY, 9);
         Relaunch();
         CapsizeWithMarker();
         Taps(6);
-        Assert.Equal(CharacterController.RollingState.NONE, Kayaker.rolling);
+        Assert.Equal(CharacterController.RollingState.NONE, KayakerInScene.rolling);
     }
 
     [Fact]
@@ -369,9 +369,9 @@ public class RiverRunTests : EngineTest
         Assert.False(Constants.isPlayerSwimming);
         Errors(() => Play(0.2f));
         Assert.True(Constants.isPlayerSwimming);
-        Assert.True(Kayaker.GetComponent<Animator>().GetBool("Swimming"));
+        Assert.True(KayakerInScene.GetComponent<Animator>().GetBool("Swimming"));
         Assert.True(Find<TagKayak>().GetComponent<Animator>().GetBool("Swimming"));
-        Assert.False(Kayaker.canControl());
+        Assert.False(KayakerInScene.canControl());
 
         Play(4.8f);
         Assert.False(RunManager.getInstance().RunComplete);
@@ -386,7 +386,7 @@ public class RiverRunTests : EngineTest
     public void StarScoresWhileTheTimerRunsUpToThePointsPopUp()
     {
         StartRun(Grade.TWO, 3);
-        Collider2D kayak = Kayaker.GetComponent<Collider2D>();
+        Collider2D kayak = KayakerInScene.GetComponent<Collider2D>();
         var star = Make<Star>();
         string errors = Errors(() => star.SendMessage("OnTriggerEnter2D", kayak));
         Assert.Contains("PointsNotificationAward.instantiate", errors);
@@ -424,7 +424,7 @@ public class RiverRunTests : EngineTest
     public void GatePassesOnlyInOrderAndScoresOnlyWhileTheTimerRuns()
     {
         StartRun(Grade.ONE, 2);
-        Collider2D kayak = Kayaker.GetComponent<Collider2D>();
+        Collider2D kayak = KayakerInScene.GetComponent<Collider2D>();
         DownGate Gate(out SubGateMarker[] markers)
         {
             var gate = Make<DownGate>();
@@ -504,7 +504,7 @@ public class RiverRunTests : EngineTest
     private static void Finish()
     {
         var finish = Make<EndLevelCollider>();
-        Errors(() => { finish.SendMessage("OnTriggerEnter2D", Kayaker.GetComponent<Collider2D>()); Frames(1); });
+        Errors(() => { finish.SendMessage("OnTriggerEnter2D", KayakerInScene.GetComponent<Collider2D>()); Frames(1); });
     }
 
     [Fact]
@@ -563,12 +563,12 @@ public class RiverRunTests : EngineTest
     {
         StartRun(Grade.ONE, 2);
         Stroke(1);
-        Kayaker.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        KayakerInScene.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         var frames = new GhostFrames();
         for (int i = 0; i < 3; i++)
         {
-            Kayaker.transform.position = new Vector3(i * 10, 0, 0);
-            Kayaker.transform.rotation = Quaternion.Euler(0, 0, i * 30);
+            KayakerInScene.transform.position = new Vector3(i * 10, 0, 0);
+            KayakerInScene.transform.rotation = Quaternion.Euler(0, 0, i * 30);
             frames.addFrame();
             Frames(50);
         }
@@ -593,7 +593,7 @@ public class RiverRunTests : EngineTest
     {
         // Frames recorded before the first stroke all have time 0.
         StartRun(Grade.ONE, 2);
-        Kayaker.transform.position = new Vector3(3, 4, 0);
+        KayakerInScene.transform.position = new Vector3(3, 4, 0);
         Play(1f);
         IEnumerator playback = GhostRecordPlayback.ghostRun.getAllElements();
         Stroke(1);
