@@ -12,8 +12,8 @@ public class GhostLoadSaveManager : MonoBehaviour
     /// </summary>
     const string appSaveKey = "SavedGhostsList";
     /// <summary>
-    /// Stored version stamp; any value other than Constants.AppVersion makes removeOldSaves delete every listed
-    /// ghost.
+    /// Stored version stamp; any value other than Constants.AppVersion makes removeOldSaves delete
+    /// every listed ghost.
     /// </summary>
     const string saveAppVersionKey = "SaveAppVersion";
 
@@ -33,8 +33,8 @@ public class GhostLoadSaveManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reading this writes Constants.AppVersion when the key is absent, so a fresh install never triggers the
-    /// wipe.
+    /// Reading this writes Constants.AppVersion when the key is absent, so a fresh install never
+    /// triggers the wipe.
     /// </summary>
     private static int AppVersion
     {
